@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using AlneZo;
+
+/// <summary>
+/// Empty component with no members or behaviour of its own.
+/// </summary>
+public class NotificationSample : MonoBehaviour
+{
+}
