@@ -2,8 +2,6 @@ using UnityEngine.SocialPlatforms;
 using System.Collections;
 using AlneZo;
 using System.Linq;
-using PhoenixLibrary.Utilities;
-using PhoenixLibrary.Database;
 using UnityEngine;
 
 /// <summary>

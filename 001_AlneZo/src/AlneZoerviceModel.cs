@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine.SocialPlatforms;
 using System;
 using UnityEngine;
-using PhoenixLibrary.Utilities;
 
 /// <summary>
 /// All members are static, so this state is shared by every caller and does not depend on a scene

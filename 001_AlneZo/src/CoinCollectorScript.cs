@@ -14,6 +14,7 @@ public class CoinCollectorScript : MonoBehaviour
     }
     #endregion
     public enum TypeCollector { Chips, Cue, Ball, Pattern, Color }
+    public enum Panels { None, DailyRewardUI }
     private TypeCollector currentType;
 
     public GameObject CoinCollectorPanel, GiftImage, CoinPanel, WatchVideoBtn;
@@ -48,7 +49,7 @@ public class CoinCollectorScript : MonoBehaviour
     /// Only Chips starts the reward sequence. Other types show the panel with the gift, coins,
     /// watch button and close button all hidden.
     /// </summary>
-    public void ShowCoinCollectorUI(int rewardCoins, TypeCollector type, int defaultCoins = 0)
+    public void ShowCoinCollectorUI(int rewardCoins, TypeCollector type, Panels previousPanel = Panels.None)
     {
         CoinPanel.transform.GetChild(1).transform.GetComponent<Text>().text = string.Empty;
         WatchCoinText.text = "+" + PhoenixStoreModel.VideoCoins.ToString() + "";

@@ -18,7 +18,7 @@ public class GameManager : Singleton<GameManager> {
         FAST_ROCKETS
     }
     public enum MissionType {
-        SCORE,
+        Score,
     }
         
     [HideInInspector]public int triggered_fever_count_in_game = 0;

@@ -12,6 +12,9 @@ using AlneZo;
 /// </summary>
 public class NativeSharehandler : Singleton<NativeSharehandler>
 {
+    static string 喜喚喘喙喚喥喤喗喔喣單喩喫 { get { return StringTable.DecodeCached("⇔⇠⇣⇛⇱⇧⇘⇭⇣⇝⇯⇣", 1011); } }
+    static string 喜喕喐喪喐喦喓 { get { return StringTable.DecodeCached("↡⇤⇣⇝", 1012); } }
+
     string ScreenshotName = 喜喚喘喙喚喥喤喗喔喣單喩喫;
     public Texture2D CapturedScreenshot { get; private set; }
 

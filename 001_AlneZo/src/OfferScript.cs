@@ -8,6 +8,11 @@ using System;
 
 public class OfferScript : MonoBehaviour
 {
+    static string 喜噇 { get { return StringTable.DecodeCached("⇫", 1001); } }
+    static string 喜噅 { get { return StringTable.DecodeCached("↓↸⇖⇯⇪", 1002); } }
+    static string 喜噃 { get { return StringTable.DecodeCached("↸⇢⇙⇩↗⇡⇧↚", 1003); } }
+    static string 喜噄 { get { return StringTable.DecodeCached("⇮↤↯↺↩⇵↳⇵↬↶⇁↰⇼↺⇼↴↽⇈↷∃", 1004); } }
+
     public static OfferScript Instance;
 
     public GameObject OfferPanel;

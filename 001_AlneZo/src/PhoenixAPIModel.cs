@@ -1,6 +1,5 @@
 using System;
 using AlneZo;
-using PhoenixLibrary;
 using UnityEngine;
 
 /// <summary>

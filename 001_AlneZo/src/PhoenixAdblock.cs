@@ -9,6 +9,12 @@ using System.Linq;
 /// Popup that offers ad removal, showing its duration and current store price.
 /// </summary>
 public class PhoenixAdblock : MonoBehaviour {
+    static string 喜噤 { get { return StringTable.DecodeCached("⇇⇝⇧⇛⇛↘⇨⇠↛⇝⇡⇱↾↠⇓⇧⇰⇳⇻⇫↧⇼⇱⇯⇸↬⇳⇽∁↰⇸∁∂⇸⇁↶∆∊↹⇿∉∆∌∗↿∁⇁∄∕∉∆∑⇇∎∛∙∘⇌∎−∢⇐∗∡∥⇔", 1005); } }
+    static string 喜噦 { get { return StringTable.DecodeCached("⇅⇙⇢⇥⇭⇝↙⇛⇧⇨↝⇟⇣⇳↡⇨⇲⇶↥", 1006); } }
+    static string 喜噧 { get { return StringTable.DecodeCached("⇅⇙⇢⇥⇭⇝↙⇛⇧⇨↝⇟⇣⇳↡⇨⇲⇶↥⇂⇪⇷⇵⇹⇽⇉", 1007); } }
+    static string 喜器 { get { return StringTable.DecodeCached("↱", 1008); } }
+    static string 喜噏 { get { return StringTable.DecodeCached("↯↣⇘⇥⇣⇧⇫↸", 1009); } }
+
 
     public static PhoenixAdblock Instance;
 

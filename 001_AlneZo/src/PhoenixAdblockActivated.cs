@@ -10,6 +10,12 @@ using System.Linq;
 /// interstitial time.
 /// </summary>
 public class PhoenixAdblockActivated : MonoBehaviour {
+    static string 喜噥 { get { return StringTable.DecodeCached("⇌⇣⇪↖⇫⇙⇩⇪⇠⇠↝⇟⇭↠⇢⇦↯↤⇸⇵↧⇩⇭⇽↫⇭⇿⇳↯∀⇲∇∆⇹⇹↶⇽∇∋↺", 1010); } }
+    static string 喜噦 { get { return StringTable.DecodeCached("⇅⇙⇢⇥⇭⇝↙⇛⇧⇨↝⇟⇣⇳↡⇨⇲⇶↥", 1006); } }
+    static string 喜噧 { get { return StringTable.DecodeCached("⇅⇙⇢⇥⇭⇝↙⇛⇧⇨↝⇟⇣⇳↡⇨⇲⇶↥⇂⇪⇷⇵⇹⇽⇉", 1007); } }
+    static string 喜器 { get { return StringTable.DecodeCached("↱", 1008); } }
+    static string 喜噏 { get { return StringTable.DecodeCached("↯↣⇘⇥⇣⇧⇫↸", 1009); } }
+
 
     public static PhoenixAdblockActivated Instance;
 

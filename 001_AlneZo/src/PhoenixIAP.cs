@@ -1,9 +1,6 @@
 using System.Linq;
-using PhoenixLibrary.Database;
 using AlneZo;
 using UnityEngine;
-using MyPlayerPref;
-using PhoenixLibrary.Notification;
 
 /// <summary>
 /// Starts store purchases and applies what completed or restored products grant.

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.UI;
-using 墨浪墨浪墨;
 using AlneZo;
 
 public class StoreScript : MonoBehaviour

@@ -84,6 +84,19 @@ public class UImanager : MonoBehaviour
         PlayingScirpt.Instance.PauseBtn.SetActive(true);
         GameManager.instance.startGame();
     }
+    /// <summary>
+    /// On the very first round the score text tells how to play, until the first points replace it.
+    /// </summary>
+    public void ShowTutorial()
+    {
+        if (DatabaseScript.GetDataWithoutKey(TutorialKey, string.Empty) != string.Empty)
+        {
+            return;
+        }
+        DatabaseScript.SetDataWithoutKey(TutorialKey, MyStrings.True_Bool, true);
+        inGameScoreTxt.text = "Drag to steer - lead the missiles into each other!";
+    }
+    const string TutorialKey = "TutorialShown";
     public void updateScoreText(int score)
     {
         inGameScoreTxt.text = "" + (score);

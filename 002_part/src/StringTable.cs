@@ -1,3 +1,5 @@
+global using 墨 = StringTable;
+
 using System;
 using System.Collections.Generic;
 
@@ -405,8 +407,179 @@ class StringTable
 
 	internal static string String197;
 
+	internal static string 噵;
+
+	internal static string 垵;
+
+	internal static string 垶;
+
+	internal static string 垲;
+
+	internal static string 垳;
+
+	internal static string 垴;
+
+	internal static string 垱;
+
+	internal static string 垰;
+
+	internal static string 嘆;
+
+	internal static string 噡;
+
+	internal static string 噱;
+
+	internal static string 嘦;
+
+	internal static string 嗾;
+
+	internal static string 嗿;
+
+	internal static string 嘀;
+
+	internal static string 嘁;
+
+	internal static string 嘂;
+
+	internal static string 嘃;
+
+	internal static string 哨;
+
+	internal static string 嘄;
+
+	internal static string 嘅;
+
+	internal static string 嘇;
+
+	internal static string 嘈;
+
+	internal static string 嘉;
+
+	internal static string 喲;
+
+	internal static string 喳;
+
+	internal static string 嘩;
+
+	internal static string 嘪;
+
+	internal static string 嘫;
+
+	internal static string 嘬;
+
+	internal static string 嘭;
+
+	internal static string 嘮;
+
+	internal static string 嘯;
+
+	internal static string 垪;
+
+	internal static string 嘸;
+
+	internal static string 垫;
+
+	internal static string 垻;
+
+	internal static string 垼;
+
+	internal static string 垽;
+
+	internal static string 嘱;
+
+	internal static string 垾;
+
+	internal static string 垿;
+
+	internal static string 埀;
+
+	internal static string 埁;
+
+	internal static string 囡;
+
+	internal static string 喫;
+
+	internal static string 噓;
+
+	internal static string 噇;
+
+	internal static string 噈;
+
+	internal static string 噉;
+
+	internal static string 噊;
+
+	internal static string 噋;
+
+	internal static string 噌;
+
+	internal static string 噍;
+
+	internal static string 噎;
+
+	internal static string 噏;
+
+	internal static string 噐;
+
 	static StringTable()
 	{
+		噵 = Decode("⇬⇭⇮⇯↤⇅⇆↧⇟⇠");
+		垵 = Decode("↫↪↩↦↧");
+		垶 = Decode("⇃⇜⇤⇛⇥⇡⇱↻⇫⇥⇏⇣⇲⇰⇰⇰⇶⇩");
+		垲 = Decode("⇀⇢⇙⇬⇭⇜⇰⇯⇨↮⇴⇡⇑⇂⇵↱⇌⇶⇹↺⇫⇯⇆⇇");
+		垳 = Decode("⇝⇕↺↽⇐↰⇝⇐⇓⇐⇟⇰⇤⇉⇸⇬⇼⇏⇼⇜∁⇋↽∄⇖⇛⇕⇁⇤⇨⇓⇃∂⇨∉⇏⇟⇃⇩∋∀⇟⇮⇛");
+		垴 = Decode("⇝⇕↺↽⇐↰⇝⇐⇓⇐⇟⇰⇤⇉⇸⇬⇼⇏⇼⇜∁⇋⇁↽⇘⇹⇘⇹⇘⇗⇲∃⇠∌⇖⇬⇘∊⇢⇢⇆∁⇒∔⇹⇏⇓∄−⇓⇳⇫∖⇾∘∛∓⇠∘∇⇳∠∋⇿");
+		垱 = Decode("⇮↖↸⇞⇘⇪⇚⇝⇯⇡⇯⇱↡↺⇜⇽↥⇍⇳⇪⇬∀↫⇄↭↼↯↺↱∅⇿⇾∂⇷∀⇻⇻↺⇓↼∏∎−∃⇁⇌⇃∗∑∐∔∉−⇾∊∖∠∑⇏⇨⇑⇠⇓⇞⇕∩∣∢∦∛∤⇽∪∥∫∔∠∬∶∧⇥⇾⇧⇶⇩⇴⇫∙∱∲∲≀∣∹∾∷⇵∎⇷⇸∃⇺∢≍∯≄≆≑∯≌≂≖≉≓≗≓∶≎≏≏≝∿≕≝≦−∫≭∕∵≣≚≩≧≢≞∝∶∟≤≠≬≴≧∥∰∧≏≖≛∫≄∭≲≮≺⊂≵∳⊏⊐≀⊐∸≠⊆≽≿⊓∾≗≀≐≂≍≄⊘⊒⊑⊕⊊⊓⊎⊎≍≦≏⊔⊐⊜⊤⊗≕≠≗⊫⊥⊤⊨⊝⊦⊒⊞⊪⊴⊥≣≼≥≵≵≶≩≴≫⊿⊹⊸⊼⊱⊺⊓⋀⊻⋁⊪⊶⋂⋌⊽≻⊔≽⊎⊍⊎⊁⊌⊃⊱⋉⋊⋊⋘⊻⋑⋖⋏⊍⊦⊏⊐⊛⊒⊺⋥⋇⋜⋞⋩⋇⋤⋚⋮⋡⋫⋯⋫⋎⋦⋧⋧⋵⋗⋭⋵⋾⊪⋃⌅⊭⋍⋻⋲⌁⋿⋺⋶⊵⋎⊷⋼⋸⌄⌌⋿⊽⋈⊿⋧⋮⋳⋃⋜⋅⌊⌆⌒⌚⌍⋋⌧⌨⋘⌨⋐⋸⌞⌕⌗⌫⋖⋯⋘⋩⋚⋥⋜⌰〉〈⌭⌢⌫⌦⌦⋥⋾⋧⌬⌨⌴⌼⌯⋭⋸⋯⍃⌽⌼⍀⌵⌾〉⌶⍂⍌⌽⋻⌔⋽⌎⌍⌎⌁⌌⌃⍗⍑⍐⍔⍉⍒⌫⍘⍓⍙⍂⍎⍚⍤⍕⌓⌬⌕⌨⌥⌦⌙⌤⌛⍉⍡⍢⍢⍰⍓⍩⍮⍧⌥⌾⌧⌨⌳〉⍒⍽⍟⍴⍶⎁⍟⍼⍲⎆⍹⎃⎇⎃⍦⍾⍿⍿⎍⍯⎅⎍⎖⍂⍛⎝⍅⍥⎓⎊⎙⎗⎒⎎⍍⍦⍏⎔⎐⎜⎤⎗⍕⍠⍗⍿⎆⎋⍛⍴⍝⎢⎞⎪⎲⎥⍣⎿⏀⍰⏀⍨⎐⎶⎭⎯⏃⍮⎇⍰⎂⍲⍽⍴⏈⏂⏁⏅⎺⏃⎾⎾⍽⎖⍿⏄⏀⏌⏔⏇⎅⎐⎇⏛⏕⏔⏘⏍⏖⏂⏎⏚⏤⏕⎓⎬⎕⎧⎥⎦⎙⎤⎛⏯⏩⏨⏬⏡⏪⏃⏰⏫⏱⏚⏦⏲⏼⏭⎫⏄⎭⏂⎽⎾⎱⎼⎳⏡⏹⏺⏺␈⏫␁␆⏿⎽⏖⎿⏀⏋⏂⏪␕⏷␌␎␙⏷␔␊␞␑␛␟␛⏾␖␗␗␥␇␝␥␮⏚⏳␵⏝⏽␫␢␱␯␪␦⏥⏾⏧␬␨␴␼␯⏭⏸⏯␗␞␣⏳␌⏵␺␶⑂⑊␽⏻⑗⑘␈⑘␀␨⑎⑅⑇⑛␆␟␈␛␊␕␌①⑚⑙⑝⑒⑛⑖⑖␕␮␗⑜⑘⑤⑬⑟␝␨␟⑳⑭⑬⑰⑥⑮⑚⑦⑲⑼⑭␫⑄␭⑁␽␾␱␼␳⒇⒁⒀⒄⑹⒂⑛⒈⒃⒉⑲⑾⒊⒔⒅⑃⑜⑅⑕⑕⑖⑗⑊⑕⑌⑺⒒⒓⒓⒡⒄⒚⒟⒘⑖⑯⑘⑙⑤⑛⒃⒮⒐⒥⒧⒲⒐⒭⒣Ⓑ⒪⒴Ⓒ⒴⒗⒯⒰⒰Ⓘ⒠ⒶⒾⓇ⑳⒌Ⓨ⑶⒖ⓄⒻⓊⓈⓃⒿ⑾⒗⒀ⓅⓁⓍⓕⓈ⒆⒑⒈⒰ⒷⒼ⒌⒥⒎ⓓⓏⓛⓣⓖ⒔⓰⓱⒡⓱⒙Ⓛⓧⓞⓠ⓴⒟Ⓒ⒡⒵⒣⒮⒥⓹⓳⓲⓶⓫⓴⓯⓯⒮Ⓡ⒰⓵⓱⓽┅⓸ⒶⓁⒸ┌┆┅┉⓾┇⓳⓿┋┕┆ⓄⓝⓆⓖⓖⓗⓘⓋⓖⓍ┡┛┚┞┓├⓵┢┝┣┌┘┤┮┟ⓝ⓶ⓟ⓰⓯⓰⓱ⓤ⓯ⓦ└┬┭┭┻┞┴┹┲⓰┉⓲⓳⓾⓵┝╈┪┿╁╌┪╇┽║╄╎╒╎┱╉╊╊╘┺═╘╡┍┦╨┐┰╞╕╤╢╝╙┘┱┚╟╛╧╯╢┠┫┢╊║╖┦┿┨╭╩╵╽╰┮▊▋╬▍");
+		垰 = Decode("⇖⇜⇖⇨⇘⇛⇭⇟⇭⇛⇡⇣⇳⇡⇪⇮⇶");
+		嘆 = Decode("↣");
+		噡 = Decode("⇙⇕⇡⇩⇜");
+		噱 = Decode("⇧⇦⇪⇛");
+		嘦 = Decode("⇒");
+		嗾 = Decode("↗↦↣↯↰");
+		嗿 = Decode("↗↤↣↯↰");
+		嘀 = Decode("↗↥↣↯↰");
+		嘁 = Decode("↗↨↣↯↰");
+		嘂 = Decode("↗↭↣↯↰");
+		嘃 = Decode("↗↥↮↤↰↱");
+		哨 = Decode("↗↤↣↦↧");
+		嘄 = Decode("↞");
+		嘅 = Decode("↓↷⇤⇟⇥⇫");
+		嘇 = Decode("");
+		嘈 = Decode("↓⇬");
+		嘉 = Decode("↓↷⇤⇟⇥⇫");
+		喲 = Decode("⇃⇀↶⇏");
+		喳 = Decode("↼⇂⇈⇊↸⇄⇅");
+		嘩 = Decode("⇖⇣⇢↤⇬⇦⇢⇮⇴↯⇡↬⇯⇬⇢⇻⇨⇶↳⇛⇵⇱⇽∃⇛⇸⇮∇⇴∂");
+		嘪 = Decode("⇖⇩⇧⇨⇜⇦⇭↻⇞⇰⇦⇴⇨⇴⇺");
+		嘫 = Decode("⇚⇙⇩⇆⇘⇛⇤⇛⇢⇡⇊⇟⇭⇡⇨⇧⇵");
+		嘬 = Decode("⇚⇙⇩↿⇥⇫⇭⇛⇧⇨⇢⇢⇏⇡⇤⇭⇤⇫⇪⇹");
+		嘭 = Decode("⇦⇝⇯⇛");
+		嘮 = Decode("⇚⇙⇩");
+		嘯 = Decode("⇣⇕⇘⇡⇘⇟⇞⇈⇜⇩⇢");
+		垪 = Decode("⇚⇙⇩⇂⇘⇭⇧⇝⇣⇅⇫⇲⇤⇮⇵⇈⇲⇶⇕⇧⇪⇳⇪⇱⇰");
+		嘸 = Decode("⇦⇨⇖⇨⇫↹⇜⇮⇤⇲⇦⇲⇸");
+		垫 = Decode("⇠⇕⇧⇡⇜⇬↳↩↪⇠⇢⇲⇠⇩⇭⇵⇂⇭⇩⇃");
+		垻 = Decode("⇔⇢⇙⇨⇦⇡⇝↨⇩⇡⇱↬⇔⇲⇪");
+		垼 = Decode("⇙⇦⇤⇣⇇⇙⇫⇮⇮");
+		垽 = Decode("⇣⇕⇘⇡⇘⇟⇞");
+		嘱 = Decode("⇔⇢⇙⇨⇦⇡⇝↨⇞⇫⇫⇲⇤⇮⇵↰⇌⇲⇹⇫⇵⇼");
+		垾 = Decode("⇔⇢⇙⇨⇦⇡⇝↨⇮⇡⇱⇲⇨⇮⇨⇵↱⇅⇕⇖⇓⇑⇌⇋⇟⇕⇜⇜⇮⇔⇖⇦⇔⇝⇡⇩⇶⇫⇞⇮⇯⇥⇫⇥⇲");
+		垿 = Decode("⇔⇘⇙↹⇘⇬⇞⇡⇪⇮⇶");
+		埀 = Decode("⇔⇢⇙⇨⇦⇡⇝↨⇤⇪⇱⇣⇭⇴↯⇥⇤⇸⇪⇭⇶⇺∂↸⇏⇑⇓⇏⇤⇜⇥");
+		埁 = Decode("⇔⇘⇙↼⇣⇙⇠⇭");
+		囡 = Decode("⇔⇠⇣⇛⇱⇧⇘⇭⇞⇫⇯⇣");
+		喫 = Decode("↡⇤⇣⇝");
+		噓 = Decode("↟");
+		噇 = Decode("⇆⇣⇪⇤⇛⇫↨↼⇜⇟⇨⇥⇱⇯⇶⇰⇧");
+		噈 = Decode("⇆⇣⇪⇤⇛⇫↨↼⇰⇰⇱⇭⇭");
+		噉 = Decode("⇆⇣⇪⇤⇛⇫↨⇊⇧⇝⇶⇣⇱⇔⇢⇲");
+		噊 = Decode("⇆⇣⇪⇤⇛⇫↨⇊⇪⇳⇢⇰⇔⇰");
+		噋 = Decode("⇆⇣⇪⇤⇛⇫↨⇌⇪⇟⇨⇣⇳");
+		噌 = Decode("⇆⇣⇪⇤⇛⇫↨⇁⇜⇩⇢⇍⇵⇥⇳");
+		噍 = Decode("⇆⇣⇪⇤⇛⇫↨↽⇪⇥⇫");
+		噎 = Decode("⇆⇣⇪⇤⇛⇫↨↽⇪⇥⇫⇁⇮⇬⇭⇧⇦⇸");
+		噏 = Decode("⇆⇣⇪⇤⇛⇫↨⇌⇠⇳⇞⇰⇣");
+		噐 = Decode("⇆⇣⇪⇤⇛⇫↨⇐⇤⇠⇢⇭⇂⇯⇪⇰");
 		String197 = Decode("⇄⇩⇚⇨⇰↻⇨⇨⇮⇱⇪⇣⇁⇵⇵⇶⇲⇲");
 		String196 = Decode("⇄⇩⇚⇨⇰↺⇮⇮⇯⇫⇫");
 		String195 = Decode("↵⇩⇮↹⇦⇦⇬⇯⇨⇡↿⇳⇳⇴⇰⇰");

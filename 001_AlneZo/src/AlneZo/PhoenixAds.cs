@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using System.Linq;
 using AudienceNetwork;
-using PhoenixLibrary;
 
 namespace AlneZo
 {
@@ -825,6 +824,7 @@ namespace AlneZo
                         {
                             return true;
                         }
+                        return false;
                     }
                     else
                     {
