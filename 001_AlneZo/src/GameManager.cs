@@ -266,7 +266,8 @@ public class GameManager : Singleton<GameManager> {
     private void Update()
     {
 	    if (GameManagerModel._gameState == GameManagerModel.GameState.MainMenu || GameManagerModel._gameState == GameManagerModel.GameState.GameOver ||
-	     GameManagerModel._gameState == GameManagerModel.GameState.Paused || GameManagerModel._gameState == GameManagerModel.GameState.Revive)
+	     GameManagerModel._gameState == GameManagerModel.GameState.Paused || GameManagerModel._gameState == GameManagerModel.GameState.Revive
+	     || GameManagerModel._gameState == GameManagerModel.GameState.Prepare)
 	    {
 		    player.idleUpdate();
 		    Camera.main.transform.position = player.transform.position + new Vector3(0, 0, -10);

@@ -80,6 +80,18 @@ public class HomeScript : MonoBehaviour
 
 
 
+    /// <summary>
+    /// Start invokes this by name half a second in, once the settings have loaded: the home screen
+    /// is filled again with their values, unless the player has already left it.
+    /// </summary>
+    void PopulateJSON()
+    {
+        if (IsHome && HomePanel.activeSelf)
+        {
+            ShowHomeUIDone();
+        }
+    }
+
     private void Update()
     {
         // On Android the Back key arrives as Escape. The exit prompt opens only when every listed

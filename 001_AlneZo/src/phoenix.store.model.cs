@@ -1,5 +1,6 @@
 using AlneZo;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 public class PhoenixStoreModel
 {
@@ -46,10 +47,15 @@ public class PhoenixStoreModel
     internal static List<string> DailySystemList = new List<string>();
     private static string Default_DailyRewardSystem = "100,200,300,400,500,800,1000";
     /// <summary>
-    /// Static fields initialize in textual order, so every Default_ field this string reads must
-    /// stay above it. The Store array starts empty, and every value is a quoted string.
+    /// Seven coin packs, one for each coin bundle the IAP catalogue sells (PhoenixIAPModel.SetData
+    /// reads one entry a bundle).
     /// </summary>
-    private static string DefaultString = @"{""Store"":[" + @"],""DefaultCoins"":""" + Default_DefaultCoins + @""",""VideoCoins"":""" + Default_VideoCoins + @""",""ReviveCoin"":""" + Default_ReviveCoin + @""",""Coin"":""" + Default_Coin + @""",""DailyReward"":{""Reward"":""" + Default_DailyRewardSystem + @""",""Message"":""" + Default_DailyRewardMessage + @""",""Time"":""" + Default_DailyRewardTime + @"""}}";
+    private static string Default_StoreSystem = string.Join(",", new[] { "100", "200+50", "500+100", "1000+250", "2500+500", "5000+1500", "10000+5000" }.Select(c => @"{""Type"":""true"",""Coins"":""" + c + @""",""DailyMultiply"":""1"",""PerOffContent"":""Offer""}"));
+    /// <summary>
+    /// Static fields initialize in textual order, so every Default_ field this string reads must
+    /// stay above it. The Store array holds the default packs, and every value is a quoted string.
+    /// </summary>
+    private static string DefaultString = @"{""Store"":[" + Default_StoreSystem + @"],""DefaultCoins"":""" + Default_DefaultCoins + @""",""VideoCoins"":""" + Default_VideoCoins + @""",""ReviveCoin"":""" + Default_ReviveCoin + @""",""Coin"":""" + Default_Coin + @""",""DailyReward"":{""Reward"":""" + Default_DailyRewardSystem + @""",""Message"":""" + Default_DailyRewardMessage + @""",""Time"":""" + Default_DailyRewardTime + @"""}}";
 
     public static void SetData()
     {

@@ -118,7 +118,8 @@ namespace GoogleMobileAds.Api
 
     public class RewardBasedVideoAd : StandInAd
     {
-        public static RewardBasedVideoAd Instance { get; } = new RewardBasedVideoAd();
+        public static RewardBasedVideoAd Instance { get; private set; } = new RewardBasedVideoAd();
+        static RewardBasedVideoAd() { Engine.ResetHooks += () => Instance = new RewardBasedVideoAd(); }
         public event EventHandler<EventArgs> OnAdStarted;
         public event EventHandler<EventArgs> OnAdCompleted;
         public event EventHandler<Reward> OnAdRewarded;

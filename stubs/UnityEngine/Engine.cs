@@ -29,12 +29,21 @@ namespace UnityEngine
         /// <summary>Runs an answer on the next frame, as an asynchronous service would.</summary>
         internal static void Later(Action answer) { later.Add(answer); }
 
+        /// <summary>Stand-ins with state of their own clear it here when the player starts afresh.</summary>
+        internal static event Action ResetHooks;
+
+        /// <summary>The scene's live components of a type (what the host's taps reach).</summary>
+        public static IEnumerable<T> Components<T>() where T : Component { return SceneObjects().OfType<T>(); }
+
         /// <summary>Work done once a frame after the coroutines (tweens register here).</summary>
         public static event Action FrameHooks;
 
         /// <summary>Clears every object and pending call, as a fresh start of the player.</summary>
         public static void Reset()
         {
+            loading = 0;
+            foreach (var go in objects.ToList()) DestroyNow(go);
+            ResetHooks?.Invoke();
             objects.Clear(); later.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); deferred.Clear();
             loading = 0; AssetMode = false;
             Time.time = 0; Time.deltaTime = 0; Time.frameCount = 0; Time.timeScale = 1f;

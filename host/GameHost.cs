@@ -1,0 +1,129 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using AlneZo;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Unity's part and no more: sets up the player (platform, network, data folder, the stand-in
+/// settings server), loads the scene, runs frames and turns typed commands into taps, keys and
+/// button calls.
+/// </summary>
+public sealed class GameHost : IDisposable
+{
+    public sealed class Options
+    {
+        public RuntimePlatform Platform = RuntimePlatform.Android;
+        public bool Offline;
+        public string DataFolder;
+        public string SettingsFile;
+    }
+
+    public SettingsServer.SettingsServer Server { get; private set; }
+    public string DataFolder { get; }
+
+    public GameHost(Options options)
+    {
+        Engine.Reset();
+        Application.platform = options.Platform;
+        Application.internetReachability = options.Offline ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
+        DataFolder = options.DataFolder ?? Path.Combine(Path.GetTempPath(), "alnezo-" + Guid.NewGuid().ToString("N"));
+        PlayerPrefs.DataFolder = DataFolder;
+        if (options.SettingsFile != null)
+        {
+            Server = new SettingsServer.SettingsServer(options.SettingsFile);
+            PhoenixAPIModel.BaseLink = PhoenixSecurity.Encrypt(Server.Url, PhoenixSecurityKeys.toolKey);
+            PhoenixAPIModel.ApiProjectName = PhoenixSecurity.Encrypt("main", PhoenixSecurityKeys.toolKey);
+            PhoenixAPIModel.ApiCrossPromo_Android = PhoenixAPIModel.ApiCrossPromo_iOS = PhoenixSecurity.Encrypt(Server.Url + "crosspromo", PhoenixSecurityKeys.toolKey);
+        }
+        GameScene.Build();
+        Engine.Frames(60);
+    }
+
+    /// <summary>Runs one typed command and returns what it prints.</summary>
+    public string Execute(string line)
+    {
+        string[] words = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0) return string.Empty;
+        switch (words[0])
+        {
+            case "click": return Click(words[1], words.Skip(2).ToArray());
+            case "down": Input.PointerDown(F(words[1]), F(words[2])); return string.Empty;
+            case "move": Input.PointerMove(F(words[1]), F(words[2])); return string.Empty;
+            case "up": Input.PointerUp(); return string.Empty;
+            case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1])); return string.Empty;
+            case "pause": Engine.ApplicationPause(true); return string.Empty;
+            case "resume": Engine.ApplicationPause(false); return string.Empty;
+            case "frames": Engine.Frames(words.Length > 1 ? int.Parse(words[1]) : 1); return string.Empty;
+            case "state": return State();
+            default: return "unknown command: " + words[0];
+        }
+    }
+
+    static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+    /// <summary>
+    /// A UI button: finds the component ("Type", or "Object/Type" for one of several) and calls the
+    /// public method, as Unity's Button does.
+    /// </summary>
+    public string Click(string target, string[] args)
+    {
+        int dot = target.LastIndexOf('.');
+        string typePart = target.Substring(0, dot), method = target.Substring(dot + 1);
+        string objectName = typePart.Contains("/") ? typePart.Substring(0, typePart.IndexOf('/')) : null;
+        string typeName = typePart.Substring(typePart.IndexOf('/') + 1);
+        MonoBehaviour component = Engine.Components<MonoBehaviour>()
+            .Where(c => c.GetType().Name == typeName && (objectName == null || c.gameObject.name == objectName))
+            .OrderByDescending(c => c.gameObject.activeInHierarchy).FirstOrDefault();
+        if (component == null) return "no " + typePart + " in the scene";
+        MethodInfo m = component.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
+            .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
+        if (m == null) return "no button method " + target + " taking " + args.Length + " argument(s)";
+        object[] values = m.GetParameters().Select((p, i) => p.ParameterType.IsEnum ? Enum.Parse(p.ParameterType, args[i]) : Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
+        try
+        {
+            m.Invoke(component, values);
+        }
+        catch (TargetInvocationException e)
+        {
+            Debug.LogException(e.InnerException);
+        }
+        return string.Empty;
+    }
+
+    /// <summary>Game state, score, best, coins, the open panels with their texts, and the missiles.</summary>
+    public string State()
+    {
+        var sb = new StringBuilder();
+        sb.AppendLine("state: " + GameManagerModel._gameState);
+        sb.AppendLine("score: " + ScoreManager.CurrentScore() + "  best: " + ScoreManager.CurrentHighScore() + "  coins: " + Singleton<CoinManager>.Instance.Coins);
+        foreach (var panel in GameScene.Panels.Where(p => p.Value != null && p.Value.activeInHierarchy))
+        {
+            var texts = Texts(panel.Value.transform).Where(t => t != string.Empty).ToList();
+            sb.AppendLine("panel " + panel.Key + (texts.Count > 0 ? ": " + string.Join(" | ", texts) : string.Empty));
+        }
+        GameManager gm = GameManager.instance;
+        if (gm != null && gm.rockets != null)
+            sb.AppendLine("missiles: " + gm.rockets.Count + "  plane: " + gm.player.transform.position + "  coins dropped: " + gm.CoinBasement.transform.childCount);
+        return sb.ToString().TrimEnd();
+    }
+
+    static IEnumerable<string> Texts(Transform t)
+    {
+        Text text = t.GetComponent<Text>();
+        if (text != null && text.enabled) yield return t.name + "=" + text.text;
+        foreach (Transform child in t)
+            if (child.gameObject.activeSelf)
+                foreach (var s in Texts(child)) yield return s;
+    }
+
+    public void Dispose()
+    {
+        Server?.Dispose();
+    }
+}
