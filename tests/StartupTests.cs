@@ -1,0 +1,43 @@
+using System;
+using System.Linq;
+using Xunit;
+
+public class StartupTests
+{
+    static readonly string Settings = Play.Store("\"DefaultCoins\":\"100\",\"VideoCoins\":\"50\"");
+
+    [Fact]
+    public void FirstRunFetchesTheSettingsOnceADayAndTheHomeScreenShowsThem()
+    {
+        string data;
+        using (var host = Play.Start(Settings))
+        {
+            data = host.DataFolder;
+            string state = host.Run("state");
+            Assert.Contains("coins: 100", state);
+            Assert.Contains("WatchMsg=+50c", state);
+            Assert.Contains("panel HomePanel", state);
+            Assert.Contains("main", host.Server.Requests);
+            Assert.Contains("crosspromo", host.Server.Requests);
+            Assert.Equal("250", PhoenixIAPModel.iapList[2].TotalCoins);
+        }
+        using (var again = Play.Start(Settings, dataFolder: data))
+        {
+            Assert.Empty(again.Server.Requests);
+            Assert.Contains("WatchMsg=+50c", again.Run("state"));
+        }
+    }
+
+    [Fact]
+    public void AnOfflineFirstRunShowsTheBuiltInDefaults()
+    {
+        using (var host = Play.Start(offline: true))
+        {
+            string state = host.Run("state");
+            Assert.Contains("state: MainMenu", state);
+            Assert.Contains("WatchMsg=+100c", state);
+            Assert.Equal(DateTime.Now.ToString("yyyy-MM-dd"), DatabaseScript.GetData(PhoenixDatabaseKey.DatabaseKey.KAppInstalledDate));
+            Assert.Equal(UnityEngine.Application.version, DatabaseScript.GetData(PhoenixDatabaseKey.DatabaseKey.KCurrentVersion));
+        }
+    }
+}
