@@ -30,6 +30,7 @@ public sealed class GameHost : IDisposable
     public GameHost(Options options)
     {
         Engine.Reset();
+        FreshStatics();
         Application.platform = options.Platform;
         Application.internetReachability = options.Offline ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
         DataFolder = options.DataFolder ?? Path.Combine(Path.GetTempPath(), "alnezo-" + Guid.NewGuid().ToString("N"));
@@ -43,6 +44,36 @@ public sealed class GameHost : IDisposable
         }
         GameScene.Build();
         Engine.Frames(60);
+    }
+
+    /// <summary>
+    /// A start is a new player process: the game's static state starts from its initial values, as
+    /// after a real launch, even when several starts share one process (the tests').
+    /// </summary>
+    static void FreshStatics()
+    {
+        var types = typeof(GameManager).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters).ToList();
+        var fields = types.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            .Where(f => !f.IsLiteral && !f.IsInitOnly).ToList();
+        if (initialStatics == null)
+        {
+            foreach (Type t in types) System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+            initialStatics = fields.ToDictionary(f => f, f => Copy(f.GetValue(null)));
+        }
+        else
+        {
+            foreach (FieldInfo f in fields) f.SetValue(null, Copy(initialStatics[f]));
+        }
+    }
+
+    static Dictionary<FieldInfo, object> initialStatics;
+
+    /// <summary>Collections are copied, so the initial values stay as they were.</summary>
+    static object Copy(object value)
+    {
+        if (value is Array array) return array.Clone();
+        if (value is System.Collections.ICollection && value.GetType().IsGenericType) return Activator.CreateInstance(value.GetType(), value);
+        return value;
     }
 
     /// <summary>Runs one typed command and returns what it prints.</summary>

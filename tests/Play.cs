@@ -39,12 +39,17 @@ static class Play
         return Engine.Components<T>().First(c => objectName == null || c.gameObject.name == objectName);
     }
 
-    public static string Text(string path)
+    /// <summary>An object by its path below the scene's canvas: "Panel/Child/...".</summary>
+    public static GameObject Obj(string path)
     {
-        // "Panel/Child/.../TextObject" below the scene's canvas.
         Transform t = GameObject.Find("Canvas").transform;
         foreach (var name in path.Split('/'))
             t = t.Cast<Transform>().First(c => c.name == name);
-        return t.GetComponent<UnityEngine.UI.Text>().text;
+        return t.gameObject;
+    }
+
+    public static string Text(string path)
+    {
+        return Obj(path).GetComponent<UnityEngine.UI.Text>().text;
     }
 }

@@ -15,6 +15,7 @@ namespace UnityEngine.Advertisements
     public static class Advertisement
     {
         static bool ready;
+        static Advertisement() { Engine.ResetHooks += () => { ready = false; isInitialized = false; }; }
         public static bool isInitialized { get; private set; }
 
         public static void Initialize(string gameId)

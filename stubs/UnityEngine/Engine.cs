@@ -44,6 +44,7 @@ namespace UnityEngine
             loading = 0;
             foreach (var go in objects.ToList()) DestroyNow(go);
             ResetHooks?.Invoke();
+            Application.QuitRequested = false;
             objects.Clear(); later.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); deferred.Clear();
             loading = 0; AssetMode = false;
             Time.time = 0; Time.deltaTime = 0; Time.frameCount = 0; Time.timeScale = 1f;

@@ -21,7 +21,7 @@ namespace UnityEngine
         public static string identifier { get; set; } = "com.alnezo.game";
         /// <summary>URLs opened, newest last (what a user would see leave the game).</summary>
         public static readonly List<string> OpenedUrls = new List<string>();
-        public static bool QuitRequested { get; private set; }
+        public static bool QuitRequested { get; internal set; }
         public static string persistentDataPath { get { Directory.CreateDirectory(PlayerPrefs.DataFolder); return PlayerPrefs.DataFolder; } }
 
         public static void OpenURL(string url)

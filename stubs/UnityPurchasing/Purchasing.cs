@@ -93,6 +93,7 @@ namespace UnityEngine.Purchasing
     public static class UnityPurchasing
     {
         static bool paysNext;
+        static UnityPurchasing() { Engine.ResetHooks += () => paysNext = false; }
 
         /// <summary>For tests only: the next purchase is answered paid.</summary>
         public static void TestPaysNextPurchase() { paysNext = true; }
