@@ -88,6 +88,7 @@ public sealed class GameHost : IDisposable
             case "move": Input.PointerMove(F(words[1]), F(words[2])); return string.Empty;
             case "up": Input.PointerUp(); return string.Empty;
             case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1])); return string.Empty;
+            case "adclick": return ClickAd();
             case "pause": Engine.ApplicationPause(true); return string.Empty;
             case "resume": Engine.ApplicationPause(false); return string.Empty;
             case "frames": Engine.Frames(words.Length > 1 ? int.Parse(words[1]) : 1); return string.Empty;
@@ -124,6 +125,16 @@ public sealed class GameHost : IDisposable
         {
             Debug.LogException(e.InnerException);
         }
+        return string.Empty;
+    }
+
+    /// <summary>A tap on the full-screen or banner ad the player sees now.</summary>
+    static string ClickAd()
+    {
+        if (GoogleMobileAds.Api.StandInAd.Showing != null) GoogleMobileAds.Api.StandInAd.Showing.Click();
+        else if (AudienceNetwork.InterstitialAd.Showing != null) AudienceNetwork.InterstitialAd.Showing.Click();
+        else if (AudienceNetwork.AdView.Showing != null) AudienceNetwork.AdView.Showing.Click();
+        else return "no ad is showing";
         return string.Empty;
     }
 

@@ -133,6 +133,8 @@ public class PhoenixAPI : Singleton<PhoenixAPI>
         HudScript.Instance.HudDeactivated();
         PhoenixAdsModel.InterstitialTimeTicks = DateTime.Now.Ticks.ToString();
         Singleton<PhoenixAds>.Instance.InterstitialAds(true);
+        // Last, as its geo lookup fails where the lookup service cannot be reached.
+        CountryModel.SetData();
     }
 
     public void MarketUserApiConfig()

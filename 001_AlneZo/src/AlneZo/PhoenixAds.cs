@@ -43,6 +43,7 @@ namespace AlneZo
             PhoenixAdsModel.VideoAdsClosed += PhoenixAdsModel_VideoAdsClosed;
             PhoenixAdsModel.VideoAdsFailed += PhoenixAdsModel_VideoAdsFailed;
             PhoenixAdsModel.VideoAdsStatusContent += PhoenixAdsModel_VideoAdsStatusContent;
+            PhoenixAPIModel.DataUpdated += PhoenixAPIModel_DataUpdated;
         }
 
         private void OnDisable()
@@ -66,17 +67,21 @@ namespace AlneZo
             PhoenixAdsModel.VideoAdsClosed -= PhoenixAdsModel_VideoAdsClosed;
             PhoenixAdsModel.VideoAdsFailed -= PhoenixAdsModel_VideoAdsFailed;
             PhoenixAdsModel.VideoAdsStatusContent -= PhoenixAdsModel_VideoAdsStatusContent;
+            PhoenixAPIModel.DataUpdated -= PhoenixAPIModel_DataUpdated;
         }
 
         /// <summary>
-        /// Only a true result reloads the ad settings. On false the previous values in
-        /// PhoenixAdsModel stay in use.
+        /// Only a true result reloads the ad settings and then starts the banner and the first
+        /// rewarded-video loads. On false the previous values in PhoenixAdsModel stay in use.
         /// </summary>
         public void PhoenixAPIModel_DataUpdated(bool obj)
         {
             if (obj)
             {
                 PhoenixAdsModel.SetData();
+                ShowBanner();
+                Google_RequestVideoAd();
+                Advertisement.Initialize(PhoenixAdsModel.Unity_GameId);
             }
         }
         #endregion
