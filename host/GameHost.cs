@@ -22,6 +22,8 @@ public sealed class GameHost : IDisposable
         public bool Offline;
         public string DataFolder;
         public string SettingsFile;
+        /// <summary>Runs after the player's fresh start and before the scene loads (tests set build-time flags here).</summary>
+        public Action BeforeScene;
     }
 
     public SettingsServer.SettingsServer Server { get; private set; }
@@ -42,6 +44,7 @@ public sealed class GameHost : IDisposable
             PhoenixAPIModel.ApiProjectName = PhoenixSecurity.Encrypt("main", PhoenixSecurityKeys.toolKey);
             PhoenixAPIModel.ApiCrossPromo_Android = PhoenixAPIModel.ApiCrossPromo_iOS = PhoenixSecurity.Encrypt(Server.Url + "crosspromo", PhoenixSecurityKeys.toolKey);
         }
+        options.BeforeScene?.Invoke();
         GameScene.Build();
         Engine.Frames(60);
     }

@@ -6,7 +6,7 @@ using UnityEngine;
 /// <summary>Starts the game through the host's own scene, as the README's start command does.</summary>
 static class Play
 {
-    public static GameHost Start(string settingsJson = null, bool offline = false, string dataFolder = null, RuntimePlatform platform = RuntimePlatform.Android)
+    public static GameHost Start(string settingsJson = null, bool offline = false, string dataFolder = null, RuntimePlatform platform = RuntimePlatform.Android, Action beforeScene = null)
     {
         string file = null;
         if (settingsJson != null)
@@ -14,7 +14,7 @@ static class Play
             file = Path.Combine(Path.GetTempPath(), "alnezo-settings-" + Guid.NewGuid().ToString("N") + ".json");
             File.WriteAllText(file, settingsJson);
         }
-        return new GameHost(new GameHost.Options { SettingsFile = file, Offline = offline, DataFolder = dataFolder, Platform = platform });
+        return new GameHost(new GameHost.Options { SettingsFile = file, Offline = offline, DataFolder = dataFolder, Platform = platform, BeforeScene = beforeScene });
     }
 
     /// <summary>Settings with a store_details of seven packs; fields adds or overrides its top-level values.</summary>
@@ -24,6 +24,17 @@ static class Play
             + "\"Store\":[{\"Type\":\"true\",\"Coins\":\"100\",\"PerOffContent\":\"+10%\"},{\"Type\":\"true\",\"Coins\":\"200+50\",\"PerOffContent\":\"\"},"
             + "{\"Coins\":\"500\",\"PerOffContent\":\"\"},{\"Coins\":\"1000\",\"PerOffContent\":\"\"},{\"Coins\":\"2000\",\"PerOffContent\":\"\"},{\"Coins\":\"4000\",\"PerOffContent\":\"\"},{\"Coins\":\"8000\",\"PerOffContent\":\"\"}],"
             + "\"DailyReward\":{\"Reward\":\"10,20,30,40,50,60,70\",\"Message\":\"Claim your coins\",\"Time\":\"3600\"}}" + more + "}";
+    }
+
+    /// <summary>Runs frames until the condition holds, for work that waits on real time (downloads).</summary>
+    public static void Until(Func<bool> condition, double seconds = 10)
+    {
+        var end = DateTime.Now.AddSeconds(seconds);
+        while (!condition() && DateTime.Now < end)
+        {
+            Engine.Frame();
+            System.Threading.Thread.Sleep(5);
+        }
     }
 
     /// <summary>Runs the typed commands, one a line, and returns what the last one printed.</summary>

@@ -245,7 +245,7 @@ public class AlneZoervice : Singleton<AlneZoervice>
 
     void OnUserAuthenticated()
     {
-        if (AlneZoerviceModel.isLeaderBoard == false)
+        if (AlneZoerviceModel.isLeaderBoard == true)
         {
             LoadLocalUserScore(AlneZoerviceModel.CurrentLeaderboard, OnLeaderboardScoreLoaded);
         }

@@ -32,6 +32,7 @@ public class PhoenixAPI : Singleton<PhoenixAPI>
         VersionModel.SetData();
         PhoenixStoreModel.SetData();
         PhoenixIAPModel.SetData();
+        PhoenixCrossPromoModel.SetData();
         PhoenixAPIModel.SetDataUpdate(true);
     }
 

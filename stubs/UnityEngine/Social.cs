@@ -14,7 +14,8 @@ namespace UnityEngine
         public static readonly Dictionary<string, long> Scores = new Dictionary<string, long>();
         /// <summary>Progress per achievement id.</summary>
         public static readonly Dictionary<string, double> Achievements = new Dictionary<string, double>();
-        static readonly LocalUser user = new LocalUser();
+        static LocalUser user = new LocalUser();
+        static Social() { Engine.ResetHooks += () => user = new LocalUser(); }
 
         public static ILocalUser localUser { get { return user; } }
 
