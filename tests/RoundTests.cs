@@ -86,6 +86,8 @@ public class RoundTests
                 Engine.Frame();
             }
             Assert.True(gm.player.longTrail.gameObject.activeSelf, "fever started");
+            Engine.Frame();
+            Assert.NotEqual(Vector3.zero, Camera.main.transform.localEulerAngles);
             Assert.NotEqual(SkyController.instance.nowmalSprite, gm.player.GetComponent<SpriteRenderer>().sprite);
             gm.rockets.Remove(near);
             Object.Destroy(near.gameObject);
@@ -99,6 +101,7 @@ public class RoundTests
             Assert.InRange(ScoreManager.CurrentScore() - before, 3 * multiplier, 5 * multiplier);
             host.Run("frames 420");
             Assert.False(gm.player.longTrail.gameObject.activeSelf, "fever ends after 7 s");
+            Assert.Equal(Vector3.zero, Camera.main.transform.localEulerAngles);
         }
     }
 

@@ -112,8 +112,6 @@ namespace UnityEngine
 
         public void Apply() { }
 
-        public Color32 GetPixel32(int x, int y) { return pixels[y * width + x]; }
-
         public byte[] EncodeToPNG()
         {
             using (var bitmap = new SKBitmap(width, height, SKColorType.Rgba8888, SKAlphaType.Unpremul))

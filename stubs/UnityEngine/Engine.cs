@@ -250,10 +250,6 @@ namespace UnityEngine
         {
             invokes.RemoveAll(i => ReferenceEquals(i.owner, b) && (method == null || i.method == method));
         }
-        internal static bool IsInvoking(MonoBehaviour b, string method)
-        {
-            return invokes.Any(i => ReferenceEquals(i.owner, b) && i.method == method);
-        }
 
         // ---- Coroutines ----
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
