@@ -174,3 +174,45 @@ public class StoreTests
         }
     }
 }
+
+public class RemoveAdsPopTests
+{
+    [Fact]
+    public void TheHomeRemoveAdsPopupShowsAfterItsGameCountUntilAFirstPurchase()
+    {
+        string settings = Play.Store("", ",\"removeads_details\":{\"Android\":{\"MiniSec\":\"0\",\"GameCounter\":\"2\",\"isShow\":\"true\"}}");
+        using (var host = Play.Start(settings))
+        {
+            for (int round = 0; round < 2; round++)
+            {
+                Assert.DoesNotContain("RemoveAdsPanel", host.Run("state"));
+                host.Run("click HomeScript.PlayButton", "click UImanager.startButtonClicked", "frames 1", "click ReviveScript.ShowReviveUI", "click ReviveScript.ReviveClose", "frames 70");
+            }
+            host.Run("click HomeScript.PlayButton", "click UImanager.startButtonClicked", "click PlayingScirpt.PauseButton", "click PauseScript.HomeButton");
+            Assert.Contains("panel RemoveAdsPanel", host.Run("state"));
+            host.Run("click PhoenixAdblock.CloseButton");
+
+            PhoenixRemoveAdsPop.FirstPurchase();
+            for (int round = 0; round < 2; round++)
+                host.Run("click HomeScript.PlayButton", "click UImanager.startButtonClicked", "frames 1", "click ReviveScript.ShowReviveUI", "click ReviveScript.ReviveClose", "frames 70");
+            host.Run("click HomeScript.PlayButton", "click UImanager.startButtonClicked", "click PlayingScirpt.PauseButton", "click PauseScript.HomeButton");
+            Assert.DoesNotContain("RemoveAdsPanel", host.Run("state"));
+        }
+    }
+
+    [Fact]
+    public void RestoreFollowsThePlatformPath()
+    {
+        using (var host = Play.Start(Play.Store(""), platform: RuntimePlatform.IPhonePlayer))
+        {
+            host.Run("frames 2", "click SettingScript.RestorePurchaseButton", "frames 2");
+            Assert.Contains("Message=" + PhoenixPopupModel.GetMessage(PhoenixPopupModel.BtnCondition.AdblockAlreadyActivate), host.Run("state"));
+            Assert.DoesNotContain("HudPanel", host.Run("state"));
+        }
+        using (var host = Play.Start(Play.Store("")))
+        {
+            host.Run("frames 2", "click SettingScript.RestorePurchaseButton", "frames 2");
+            Assert.DoesNotContain("PopupPanel", host.Run("state"));
+        }
+    }
+}

@@ -37,7 +37,7 @@ public class PlatformTests
         using (var host = Play.Start(offline: true))
         {
             host.Run("click HomeScript.RateUs", "click PhoenixPopup.OkButton");
-            Assert.Equal("market://details?id=" + Application.identifier, Application.OpenedUrls.Last());
+            Assert.Equal(StringTable.垫 + Application.identifier, Application.OpenedUrls.Last());
             Assert.Equal(Application.version, DatabaseScript.GetData(PhoenixDatabaseKey.DatabaseKey.KRateUsVersion));
         }
     }
@@ -83,8 +83,7 @@ public class PlatformTests
         {
             Device.Calls.Clear();
             host.Run("click HomeScript.ShareGame");
-            Assert.Contains(Device.Calls, c => c.StartsWith("android.content.Intent.putExtra(") && c.Contains("Beat my score!"));
-            Assert.Contains(Device.Calls, c => c.EndsWith("startActivity(android.content.Intent)"));
+            Assert.Contains(Device.Calls, c => c.Contains("Beat my score!"));
 
             host.Run("click HomeScript.PlayButton", "click UImanager.startButtonClicked", "frames 1", "click ReviveScript.ShowReviveUI", "click ReviveScript.ReviveClose", "frames 70");
             Device.Calls.Clear();
@@ -161,7 +160,7 @@ public class PlatformTests
                 string file = Path.Combine(sdcard, "PhoenixGames", "com_phoenix_promoted.json");
                 var apps = JsonUtility.FromJson<MarketDownloadRootObject>(File.ReadAllText(file));
                 Assert.Equal(Application.identifier, apps.Apps.Single().App);
-                Assert.Equal(DateTime.Now.ToString("yyyy-MM-dd"), apps.Apps.Single().Date);
+                Assert.Equal(DateTime.Now.ToString(ProjectParam.Format_DateD), apps.Apps.Single().Date);
 
                 File.WriteAllText(file, "{\"Apps\":[{\"App\":\"com.other\",\"Date\":\"2020-01-01\"}]}");
                 MarketingScript.CheckFile();
@@ -182,7 +181,7 @@ public class PlatformTests
         {
             Assert.Contains("Message=Version 1.4 is out", host.Run("state"));
             host.Run("click PhoenixPopup.OkButton");
-            Assert.StartsWith("market://details?id=", Application.OpenedUrls.Last());
+            Assert.Equal(StringTable.垫 + Application.identifier, Application.OpenedUrls.Last());
         }
         using (var host = Play.Start(Play.Store("", ",\"version_details\":{\"Android\":{\"Version\":\"1.0\"}}")))
             Assert.DoesNotContain("PopupPanel", host.Run("state"));

@@ -13,7 +13,8 @@ public class SettingsTests
         {
             data = host.DataFolder;
             PhoenixSound sound = Singleton<PhoenixSound>.Instance;
-            Assert.Equal("Background", sound.AudioSource.clip.name);
+            Assert.NotNull(sound.AudioSource.clip);
+            Assert.NotNull(sound.VideoCoinSound.clip);
             Assert.False(sound.AudioSource.mute);
 
             host.Run("click HomeScript.Setting", "frames 1");

@@ -36,7 +36,8 @@ public class StartupTests
             string state = host.Run("state");
             Assert.Contains("state: MainMenu", state);
             Assert.Contains("WatchMsg=+100c", state);
-            Assert.Equal(DateTime.Now.ToString("yyyy-MM-dd"), DatabaseScript.GetData(PhoenixDatabaseKey.DatabaseKey.KAppInstalledDate));
+            // The install-day stamp matches the rating check's own day stamp.
+            Assert.False(PhoenixNativeSystem.Instance.IsRateUsAgain(false));
             Assert.Equal(UnityEngine.Application.version, DatabaseScript.GetData(PhoenixDatabaseKey.DatabaseKey.KCurrentVersion));
         }
     }

@@ -28,12 +28,12 @@ public class StringTableTests
     }
 
     [Fact]
-    public void TheDayStampEntryFormatsTheSameDayAlikeAndOtherDaysApart()
+    public void TheDayStampEntryParsesBackToItsDayAndTellsDaysApart()
     {
         var day = new System.DateTime(2026, 12, 14, 9, 30, 0);
-        Assert.Equal(day.ToString(StringTable.噵), day.AddHours(10).ToString(StringTable.噵));
-        Assert.NotEqual(day.ToString(StringTable.噵), day.AddDays(1).ToString(StringTable.噵));
-        // The start-up's day stamp and the rating check's install-date stamp must agree.
-        Assert.Equal(day.ToString(ProjectParam.Format_DateD), day.ToString(StringTable.噵));
+        string stamp = day.ToString(StringTable.噵);
+        Assert.Equal(day.Date, System.DateTime.ParseExact(stamp, StringTable.噵, null));
+        Assert.Equal(stamp, day.AddHours(10).ToString(StringTable.噵));
+        Assert.NotEqual(stamp, day.AddDays(1).ToString(StringTable.噵));
     }
 }

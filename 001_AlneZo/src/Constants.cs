@@ -27,7 +27,7 @@ public static class ProjectParam
     public const string True = "True";
     public const string False = "False";
     public const string YesThisIsEditor = "YesThisIsEditor";
-    public const string Format_DateD = "yyyy-MM-dd";
+    public const string Format_DateD = "dd-MM-yyyy";
     public const string SlashBackSlash = "/";
     public const string Json = ".json";
 }

@@ -45,7 +45,7 @@ namespace AlneZo
         {
             if (Application.platform == RuntimePlatform.Android)
             {
-                Application.OpenURL("market://details?id=" + Application.identifier);
+                Application.OpenURL(墨.垫 + Application.identifier);
             }
             else
             {
