@@ -13,14 +13,10 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time); }
         public void CancelInvoke(string methodName) { Engine.CancelInvokes(this, methodName); }
-        public void CancelInvoke() { Engine.CancelInvokes(this, null); }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
         public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutine(this, routine); }
         public void StopCoroutine(Coroutine routine) { if (routine != null) routine.finished = true; }
-        public void StopAllCoroutines() { Engine.StopCoroutines(this); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class YieldInstruction { }
@@ -58,14 +54,11 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
         public static float time { get; internal set; }
         public static float timeScale { get; set; } = 1f;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float unscaledDeltaTime { get; internal set; }
         public static int frameCount { get; internal set; }
     }
 
     public static class Debug
     {
-        public static void Log(object message) { Console.WriteLine("[log] " + message); }
         public static void LogWarning(object message) { Console.WriteLine("[warning] " + message); }
         public static void LogError(object message) { Console.WriteLine("[error] " + message); }
         public static void LogException(Exception exception) { Console.WriteLine("[exception] " + exception); }

@@ -18,7 +18,6 @@ namespace UnityEngine
         string objectName = "";
 
         public virtual string name { get { return objectName; } set { objectName = value; } }
-        public int GetInstanceID() { return id; }
 
         public static bool operator ==(Object a, Object b)
         {
