@@ -53,27 +53,33 @@ namespace UnityEngine
 
     public static class Input
     {
-        static bool held, pressed, queuedDown, queuedUp;
+        static bool held, pressed;
+        static readonly Queue<(char kind, Vector3 at)> pointer = new Queue<(char, Vector3)>();
         static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), queuedKeys = new HashSet<KeyCode>();
         public static Vector3 mousePosition { get; private set; }
         public static bool multiTouchEnabled { get; set; } = true;
 
-        // ---- fed by the host ----
-        public static void PointerDown(float x, float y) { mousePosition = new Vector3(x, y, 0); queuedDown = true; }
-        public static void PointerMove(float x, float y) { mousePosition = new Vector3(x, y, 0); }
-        public static void PointerUp() { queuedUp = true; }
+        // ---- fed by the host; a press or release takes a frame of its own, as a real touch does ----
+        public static void PointerDown(float x, float y) { pointer.Enqueue(('d', new Vector3(x, y, 0))); }
+        public static void PointerMove(float x, float y) { pointer.Enqueue(('m', new Vector3(x, y, 0))); }
+        public static void PointerUp() { pointer.Enqueue(('u', mousePosition)); }
         public static void PressKey(KeyCode key) { queuedKeys.Add(key); }
 
         internal static void Reset()
         {
-            held = pressed = queuedDown = queuedUp = false;
-            keysDown.Clear(); queuedKeys.Clear();
+            held = pressed = false;
+            pointer.Clear(); keysDown.Clear(); queuedKeys.Clear();
         }
 
         internal static void BeginFrame()
         {
-            if (queuedDown) { held = true; pressed = true; queuedDown = false; }
-            else if (queuedUp) { held = false; queuedUp = false; }
+            while (pointer.Count > 0)
+            {
+                var e = pointer.Dequeue();
+                if (e.kind != 'u') mousePosition = e.at;
+                if (e.kind == 'd') { held = pressed = true; break; }
+                if (e.kind == 'u') { held = false; break; }
+            }
             keysDown.UnionWith(queuedKeys);
             queuedKeys.Clear();
         }
