@@ -147,6 +147,9 @@ public class StoreTests
             Assert.Contains("Message=" + PhoenixPopupModel.GetMessage(PhoenixPopupModel.BtnCondition.AdblockActivated), host.Run("state"));
             host.Run("click PhoenixPopup.CancelButton", "click SettingScript.AdblockButton");
             Assert.Contains("Message=" + PhoenixPopupModel.GetMessage(PhoenixPopupModel.BtnCondition.AdblockAlreadyActivate), host.Run("state"));
+            host.Run("click PhoenixPopup.CancelButton", "click HomeScript.StoreButton", "click StoreScript.PurcahseButton 0");
+            Assert.Contains("Message=" + PhoenixPopupModel.GetMessage(PhoenixPopupModel.BtnCondition.AdblockAlreadyActivate), host.Run("state"));
+            Assert.False(Singleton<HudScript>.Instance.HudPanel.activeSelf);
         }
         using (var again = Play.Start(Play.Store(""), dataFolder: data))
             Assert.False(PhoenixAdsModel.IsAdsShow);

@@ -22,7 +22,7 @@ public class PhoenixIAP : Singleton<PhoenixIAP>
         {
             string isTrue = DatabaseScript.GetData(PhoenixDatabaseKey.DatabaseKey.KIsAdsShow, string.Empty);
 
-            if (isTrue.ToUpper() == MyStrings.True_Bool)
+            if (isTrue.ToUpper() == MyStrings.False_Bool)
             {
                 MobileNativeRequest.NativeRequest(PhoenixPopupModel.BtnCondition.AdblockAlreadyActivate);
 
