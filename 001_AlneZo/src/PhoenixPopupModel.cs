@@ -35,7 +35,7 @@ public static class PhoenixPopupModel
         { BtnCondition.CompulsoryRating, new[] { "Rate Us", "Please rate the game to keep playing." } },
         { BtnCondition.MoreGamesShow, new[] { "More Games", "Discover more of our games?" } },
         { BtnCondition.Permission, new[] { "Permission", "The game needs storage permission. Open the settings to allow it?" } },
-        { BtnCondition.AdblockActivate, new[] { "Remove Ads", "Remove all ads from the game?" } },
+        { BtnCondition.AdblockActivate, new[] { "Remove Ads", "Remove the ads from the game?" } },
         { BtnCondition.AdblockActivated, new[] { "Remove Ads", "Ads have been removed. Thank you!" } },
         { BtnCondition.AdblockAlreadyActivate, new[] { "Remove Ads", "Ads are already removed." } },
         { BtnCondition.PurchaseDone, new[] { "Purchase", "Your purchase is done. Thank you!" } },
