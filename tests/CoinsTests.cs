@@ -140,10 +140,12 @@ public class StoreTests
         {
             data = host.DataFolder;
             host.Run("frames 2", "click HomeScript.Adblock");
+            Assert.NotNull(GameObject.Find("Native"));
             Assert.Contains("Title=Remove Ads", host.Run("state"));
             UnityPurchasing.TestPaysNextPurchase();
             host.Run("click PhoenixPopup.OkButton", "frames 3");
             Assert.False(PhoenixAdsModel.IsAdsShow);
+            Assert.Null(GameObject.Find("Native"));
             Assert.Contains("Message=" + PhoenixPopupModel.GetMessage(PhoenixPopupModel.BtnCondition.AdblockActivated), host.Run("state"));
             host.Run("click PhoenixPopup.CancelButton", "click SettingScript.AdblockButton");
             Assert.Contains("Message=" + PhoenixPopupModel.GetMessage(PhoenixPopupModel.BtnCondition.AdblockAlreadyActivate), host.Run("state"));

@@ -216,7 +216,8 @@ namespace AlneZo
         /// <summary>
         /// Facebook Dispose is wrapped in try/catch so that a view which was already released
         /// cannot stop the teardown. The Google reference is destroyed but not set to null, so
-        /// later code must not assume a non-null view is still alive.
+        /// later code must not assume a non-null view is still alive. The native banner built by
+        /// GoogleBannerAds is a banner too, so it goes with them.
         /// </summary>
         public void RemoveBannerAds()
         {
@@ -224,6 +225,10 @@ namespace AlneZo
             {
                 Google_BannerView.Destroy();
             }
+
+            GameObject nativeBanner = GameObject.Find("Native");
+            if (nativeBanner != null)
+                Destroy(nativeBanner);
 
             try
             {
