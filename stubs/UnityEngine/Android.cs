@@ -55,16 +55,25 @@ namespace UnityEngine
         public T GetStatic<T>(string fieldName) { return Answer<T>(fieldName, new object[0]); }
         public T Get<T>(string fieldName) { return Answer<T>(fieldName, new object[0]); }
 
+        /// <summary>
+        /// Answers by the shape of the query: an int argument on an object asks for its installed
+        /// package list (or, on a list, for an item); an int result on a list is its size; a string
+        /// field of a package is its name; Environment's storage folder is Device.ExternalStorage;
+        /// android_id is Device.AndroidId. Anything else answers empty.
+        /// </summary>
         T Answer<T>(string name, object[] args)
         {
             object result = null;
-            if (name == "getInstalledPackages") result = new AndroidJavaObject("java.util.List", Device.InstalledPackages.ToList(), true);
-            else if (name == "size" && value is List<string> list) result = list.Count;
-            else if (name == "get" && value is List<string> items) result = new AndroidJavaObject("android.content.pm.PackageInfo", items[Convert.ToInt32(args[0])], true);
-            else if (name == "packageName" && value is string package) result = package;
-            else if (name == "getAbsolutePath" && className == "java.io.File") result = Device.ExternalStorage;
-            else if (name == "getExternalStorageDirectory") result = new AndroidJavaObject("java.io.File", null, true);
-            else if (name == "getString" && args.Length > 1 && Convert.ToString(args[1]) == "android_id") result = Device.AndroidId;
+            var list = value as List<string>;
+            if (typeof(T) == typeof(AndroidJavaObject) && args.Length == 1 && args[0] is int index)
+                result = list != null
+                    ? new AndroidJavaObject("android.content.pm.PackageInfo", list[index], true)
+                    : new AndroidJavaObject("java.util.List", Device.InstalledPackages.ToList(), true);
+            else if (typeof(T) == typeof(int) && list != null) result = list.Count;
+            else if (typeof(T) == typeof(string) && value is string package) result = package;
+            else if (typeof(T) == typeof(AndroidJavaObject) && className == "android.os.Environment")
+                result = new AndroidJavaObject("java.io.File", Device.ExternalStorage, true);
+            else if (args.Length > 1 && Convert.ToString(args[1]) == "android_id") result = Device.AndroidId;
             if (result is T t) return t;
             if (typeof(T) == typeof(string)) return (T)(object)"";
             if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject(name, null, true);
