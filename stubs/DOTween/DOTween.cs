@@ -186,13 +186,13 @@ namespace DG.Tweening
             Transform tr = target.transform;
             Quaternion rest = tr.localRotation;
             var rng = new System.Random();
-            return DOTween.Add(new Tweener<float>(() => 0f, t =>
+            return DOTween.To(() => 0f, t =>
             {
                 if (t >= 1f) { tr.localRotation = rest; return; }
                 float amount = fadeOut ? 1f - t : 1f;
                 Func<float, float> shake = s => (float)(rng.NextDouble() * 2 - 1) * s * amount;
                 tr.localRotation = rest * Quaternion.Euler(shake(strength.x), shake(strength.y), shake(strength.z));
-            }, 1f, duration, (a, b) => a + b, (a, b, t) => a + (b - a) * t));
+            }, 1f, duration);
         }
     }
 }

@@ -95,27 +95,21 @@ namespace UnityEngine
                 foreach (var g in Subtree(child.gameObject)) yield return g;
         }
 
-        internal static List<MonoBehaviour> ActiveBehaviours(GameObject go)
-        {
-            return Subtree(go).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
-        }
-
         internal static void ComponentAdded(Component c)
         {
-            if (c is MonoBehaviour b)
-            {
-                if (loading > 0) deferred.Add(b);
-                else Sync(b);
-            }
+            if (c is MonoBehaviour b) Schedule(b);
         }
 
-        internal static void ActivationChanged(GameObject go, List<MonoBehaviour> behaviours)
+        internal static void ActivationChanged(GameObject go)
         {
-            foreach (var b in behaviours)
-            {
-                if (loading > 0) { if (!deferred.Contains(b)) deferred.Add(b); }
-                else Sync(b);
-            }
+            foreach (var b in Subtree(go).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList()) Schedule(b);
+        }
+
+        /// <summary>Syncs a script now, or once the scene or clone being built has loaded.</summary>
+        static void Schedule(MonoBehaviour b)
+        {
+            if (loading == 0) Sync(b);
+            else if (!deferred.Contains(b)) deferred.Add(b);
         }
 
         internal static void EnabledChanged(Behaviour b)

@@ -85,9 +85,8 @@ namespace UnityEngine
         public void SetActive(bool value)
         {
             if (active == value) return;
-            var before = Engine.ActiveBehaviours(this);
             active = value;
-            Engine.ActivationChanged(this, before);
+            Engine.ActivationChanged(this);
         }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
