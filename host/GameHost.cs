@@ -84,6 +84,18 @@ public sealed class GameHost : IDisposable
     {
         string[] words = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return string.Empty;
+        try
+        {
+            return Run(words);
+        }
+        catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException || e is InvalidCastException || e is OverflowException)
+        {
+            return "bad command '" + line.Trim() + "': " + (e is IndexOutOfRangeException ? "an argument is missing" : e.Message.Split('\n')[0]);
+        }
+    }
+
+    string Run(string[] words)
+    {
         switch (words[0])
         {
             case "click": return Click(words[1], words.Skip(2).ToArray());
@@ -109,9 +121,12 @@ public sealed class GameHost : IDisposable
     public string Click(string target, string[] args)
     {
         int dot = target.LastIndexOf('.');
+        if (dot < 0) return "click takes Type.Method: " + target;
         string typePart = target.Substring(0, dot), method = target.Substring(dot + 1);
         string objectName = typePart.Contains("/") ? typePart.Substring(0, typePart.IndexOf('/')) : null;
         string typeName = typePart.Substring(typePart.IndexOf('/') + 1);
+        if (NotButtons.Contains(typeName) || NotButtons.Contains(typeName + "." + method))
+            return target + " is not a button: it is billing's or the game's own answer";
         MonoBehaviour component = Engine.Components<MonoBehaviour>()
             .Where(c => c.GetType().Name == typeName && (objectName == null || c.gameObject.name == objectName))
             .OrderByDescending(c => c.gameObject.activeInHierarchy).FirstOrDefault();
@@ -131,6 +146,9 @@ public sealed class GameHost : IDisposable
         return string.Empty;
     }
 
+    /// <summary>Billing's answers and the game's own rewards, which no tap reaches.</summary>
+    static readonly string[] NotButtons = { "PhoenixIAP", "PhoenixIAPManager", "CoinManager", "CharacterManager.Unlock" };
+
     /// <summary>A tap on the full-screen or banner ad the player sees now.</summary>
     static string ClickAd()
     {
@@ -147,6 +165,10 @@ public sealed class GameHost : IDisposable
         var sb = new StringBuilder();
         sb.AppendLine("state: " + GameManagerModel._gameState);
         sb.AppendLine("score: " + ScoreManager.CurrentScore() + "  best: " + ScoreManager.CurrentHighScore() + "  coins: " + Singleton<CoinManager>.Instance.Coins);
+        UImanager ui = UImanager.instance;
+        if (ui != null && ui.inGameScoreTxt.gameObject.activeInHierarchy) sb.AppendLine("in-game score: " + ui.inGameScoreTxt.text);
+        bool fever = GameManager.instance != null && (bool)typeof(GameManager).GetField("isInFeverMode", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GameManager.instance);
+        sb.AppendLine("fever: " + (fever ? "on" : "off") + "  sound: " + (PhoenixUtilityModel.GetSound() ? "on" : "off") + "  music: " + (PhoenixUtilityModel.GetMusic() ? "off" : "on"));
         foreach (var panel in GameScene.Panels.Where(p => p.Value != null && p.Value.activeInHierarchy))
         {
             var texts = Texts(panel.Value.transform).Where(t => t != string.Empty).ToList();

@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// The start: dotnet run --project host -- [--platform Android|iOS|Editor] [--offline]
-/// [--data FOLDER] [--settings FILE]; then one command a line on stdin (see README).
+/// [--data FOLDER] [--settings FILE] [--installed PKG[,PKG...]] [--android-id ID]; then one command a line on stdin (see README).
 /// </summary>
 public static class Program
 {
@@ -22,6 +22,8 @@ public static class Program
                 case "--offline": options.Offline = true; break;
                 case "--data": options.DataFolder = args[++i]; break;
                 case "--settings": options.SettingsFile = Path.GetFullPath(args[++i]); break;
+                case "--installed": Device.InstalledPackages.AddRange(args[++i].Split(',')); break;
+                case "--android-id": Device.AndroidId = args[++i]; break;
                 default:
                     Console.Error.WriteLine("unknown option " + args[i]);
                     return 2;

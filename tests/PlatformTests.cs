@@ -190,8 +190,8 @@ public class PlatformTests
     [Fact]
     public void CrossPromotionShowsAGameFromTheListAndItsClickOpensTheStoreOrLaunchesIt()
     {
-        string settings = Play.Store("", ",\"crosspromo\":{\"GameCrossPromo\":{\"Config\":{\"Android\":{\"isShow\":\"true\",\"MiniSec\":\"0\",\"isLabel\":\"true\",\"Message\":\"More fun\"}}},"
-            + "\"GameCrossList\":{\"Games\":{\"Android\":[{\"Name\":\"Sky Racer\",\"Bundle\":\"com.phoenix.skyracer\",\"ic_Android\":\"\"}]}}}");
+        string settings = Play.Store("", ",\"crosspromo\":{\"GameCrossPromo\":{\"Config\":{\"Android\":{\"isShow\":\"true\",\"MiniSec\":\"0\",\"isLabel\":\"true\",\"Message\":\"More fun\"},\"iOS\":{\"isShow\":\"true\",\"MiniSec\":\"0\"}}},"
+            + "\"GameCrossList\":{\"Games\":{\"Android\":[{\"Name\":\"Sky Racer\",\"Bundle\":\"com.phoenix.skyracer\",\"ic_Android\":\"\"}],\"iOS\":[{\"Name\":\"Sky Racer\",\"iOSStorelink\":\"https://apps.example/skyracer\",\"ic_iOS\":\"\"}]}}}");
         using (var host = Play.Start(settings))
         {
             host.Run("click HomeScript.ShowCrossUI");
@@ -201,6 +201,15 @@ public class PlatformTests
             Assert.Equal(StringTable.喳, Play.Text("CrossPromoPanel/GameButton"));
             host.Run("click PhoenixCrossPromo.PromoClick");
             Assert.Equal(StringTable.垫 + "com.phoenix.skyracer", Application.OpenedUrls.Last());
+        }
+        using (var host = Play.Start(settings, platform: RuntimePlatform.IPhonePlayer))
+        {
+            host.Run("click HomeScript.ShowCrossUI");
+            Play.Until(() => Play.Obj("CrossPromoPanel").activeSelf);
+            Assert.Equal("Sky Racer", Play.Text("CrossPromoPanel/GameName"));
+            Assert.Equal(StringTable.喳, Play.Text("CrossPromoPanel/GameButton"));
+            host.Run("click PhoenixCrossPromo.PromoClick");
+            Assert.Equal("https://apps.example/skyracer", Application.OpenedUrls.Last());
         }
     }
 }

@@ -154,6 +154,10 @@ public class RoundTests
             Assert.Contains("Score=120", state);
             Assert.Contains("best: 120", state);
             Assert.NotNull(ShareUIController.Instance.ImgTex);
+
+            host.Run("click HomeScript.PlayButton", "click UImanager.startButtonClicked", "frames 1");
+            Crash();
+            Assert.Equal(GameManagerModel.GameState.Revive, GameManagerModel._gameState);
         }
         using (var again = Play.Start(offline: true, dataFolder: data))
             Assert.Contains("BestScore=120", again.Run("state"));

@@ -46,6 +46,8 @@ public class SmallScriptsTests
         Assert.True(Math.Abs(seq.target.position.x - 4) < 0.01f);
         Engine.Frames(120);
         Assert.True(Math.Abs(seq.target.position.y) < 0.01f, "yoyo: the second loop runs back");
+        Engine.Frames(240);
+        Assert.Equal(1f, seq.target.localScale.y, 3);
     }
 
     [Fact]
@@ -177,7 +179,7 @@ public class SmallScriptsTests
     public void AdUtilityAnswersFromTheAndroidBridge()
     {
         Assert.Equal(540, AudienceNetwork.Utility.AdUtility.width());
-        Assert.Equal(20, AudienceNetwork.Utility.AdUtility.convert(10));
+        Assert.Equal(AudienceNetwork.Utility.AdUtility.width(), AudienceNetwork.Utility.AdUtility.convert(1080));
     }
 
     [Fact]

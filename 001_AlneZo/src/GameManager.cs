@@ -151,6 +151,7 @@ public class GameManager : Singleton<GameManager> {
 	
     public void startGame() {
 	    PhoenixRatingModel.isThisTimeSkipRating = false;
+	    ReviveScript.RevivePlayerCounter = 1;
 	    PlayingScirpt.Instance.CoinText.text = CoinManager.Instance.Coins.ToString();
 	    hideOrShowPlane(true);
 	    resetPlayerDirection();

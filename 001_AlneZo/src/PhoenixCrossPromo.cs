@@ -119,7 +119,7 @@ public class PhoenixCrossPromo : MonoBehaviour
                 GameButtonText.text = 墨.喳;
             }
         }
-        else if (Application.isEditor)
+        else
         {
             GameNameText.text = PhoenixCrossPromoModel.crossList[currentSelectedIndex].Name;
             GameButtonText.text = 墨.喳;
@@ -243,7 +243,7 @@ public class PhoenixCrossPromo : MonoBehaviour
                 Application.OpenURL(墨.垫 + CurrentPlatformBundle);
             }
         }
-        else if (Application.isEditor)
+        else
         {
             Application.OpenURL(iOSStoreLink);
         }

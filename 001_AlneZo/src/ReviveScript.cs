@@ -10,7 +10,7 @@ public class ReviveScript : MonoBehaviour
     public GameObject RevivePanel;
     public Text storetext;
     /// <summary>
-    /// A value of 1 means the single revive is still available. Only ReviveClose sets it back to 1.
+    /// A value of 1 means the round's single revive is still available. A round's start, the home layout and ReviveClose set it back to 1.
     /// </summary>
     internal static int RevivePlayerCounter = 1;
     public bool Isshow = true;

@@ -100,7 +100,7 @@ namespace AudienceNetwork.Utility
         public double deviceHeight() { return Screen.height; }
         public double width() { return Screen.width / Density; }
         public double height() { return Screen.height / Density; }
-        public double convert(double deviceSize) { return deviceSize * Density; }
+        public double convert(double deviceSize) { return deviceSize / Density; }
         public void prepare() { }
     }
 }

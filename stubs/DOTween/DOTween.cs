@@ -95,6 +95,7 @@ namespace DG.Tweening
             float time = t * duration;
             foreach (var (at, tween) in items.OrderBy(i => i.at))
                 if (time >= at) tween.Goto(Math.Min(time - at, tween.FullDuration));
+                else if (tween.started) tween.Goto(0f);
         }
     }
 
