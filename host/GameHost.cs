@@ -43,6 +43,7 @@ public sealed class GameHost : IDisposable
             PhoenixAPIModel.BaseLink = PhoenixSecurity.Encrypt(Server.Url, PhoenixSecurityKeys.toolKey);
             PhoenixAPIModel.ApiProjectName = PhoenixSecurity.Encrypt("main", PhoenixSecurityKeys.toolKey);
             PhoenixAPIModel.ApiCrossPromo_Android = PhoenixAPIModel.ApiCrossPromo_iOS = PhoenixSecurity.Encrypt(Server.Url + "crosspromo", PhoenixSecurityKeys.toolKey);
+            CountryModel.GeoLink = Server.Url + "geo";
         }
         options.BeforeScene?.Invoke();
         GameScene.Build();

@@ -40,6 +40,34 @@ public class AdsTests
     }
 
     [Fact]
+    public void InterstitialsLoadWithTheAdSettingsAndShowOnceTheStartWaitHasPassedTheListedCountrysNetworkFirst()
+    {
+        string ads = Ads(",\"Facebook_Filter_Country\":\"Europe\"").Replace("\"StartInterstrialSec\":\"0\"", "\"StartInterstrialSec\":\"60\"");
+        using (var host = Play.Start(Play.Store("", ads + ",\"geo\":{\"as\":\"AS3215\",\"countryCode\":\"fr\"}")))
+        {
+            Assert.DoesNotContain("interstitial shown", Output(host, "click HomeScript.Setting", "click SettingScript.CloseSettingUI"));
+            PhoenixAdsModel.GameStartTime = DateTime.Now.AddMinutes(-2).Ticks.ToString();
+            Assert.Contains("[ads] Facebook interstitial shown", Output(host, "click HomeScript.Setting"));
+        }
+    }
+
+    [Fact]
+    public void TheAdClickPauseOutlastsARestart()
+    {
+        string data;
+        using (var host = Play.Start(Play.Store("", Ads(",\"ClickActiveSec\":\"0\""))))
+        {
+            data = host.DataFolder;
+            host.Run("click HomeScript.Setting", "adclick", "frames 2");
+        }
+        using (var again = Play.Start(Play.Store("", Ads(",\"ClickActiveSec\":\"0\"")), dataFolder: data))
+        {
+            Assert.DoesNotContain("[ads]", Output(again, "frames 2", "click HomeScript.Setting"));
+            Assert.True(PhoenixAds.Instance.AdblockDeactived());
+        }
+    }
+
+    [Fact]
     public void TheRemoveAdsPopupFollowsInterstitialClosesOnceItsWaitHasPassed()
     {
         using (var host = Play.Start(Play.Store("", Ads(""))))
@@ -122,7 +150,7 @@ public class AdsTests
             Assert.Equal("Europe", CountryModel.countryDetail.continent);
             Assert.True(PhoenixAds.Instance.GoogleFilterCountry());
             Assert.False(PhoenixAds.Instance.FacebookFilterCountry());
-            Assert.Equal("Japan", CountryModel.GetCountryNameByCountryCode("JP"));
+            Assert.Equal("Iceland", CountryModel.GetCountryNameByCountryCode("is"));
         }
     }
 }

@@ -4,7 +4,7 @@ using Xunit;
 
 public class StartupTests
 {
-    static readonly string Settings = Play.Store("\"DefaultCoins\":\"100\",\"VideoCoins\":\"50\"");
+    static readonly string Settings = Play.Store("\"DefaultCoins\":\"100\",\"VideoCoins\":\"50\"", ",\"geo\":{\"as\":\"AS3215\",\"countryCode\":\"fr\"}");
 
     [Fact]
     public void FirstRunFetchesTheSettingsOnceADayAndTheHomeScreenShowsThem()
@@ -20,6 +20,8 @@ public class StartupTests
             Assert.Contains("main", host.Server.Requests);
             Assert.Contains("crosspromo", host.Server.Requests);
             Assert.Equal("250", PhoenixIAPModel.iapList[2].TotalCoins);
+            Assert.Contains("geo", host.Server.Requests);
+            Assert.Equal(("France", "Europe"), (CountryModel.countryDetail.country, CountryModel.countryDetail.continent));
         }
         using (var again = Play.Start(Settings, dataFolder: data))
         {

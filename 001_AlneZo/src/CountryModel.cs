@@ -9,6 +9,9 @@ public class CountryModel
 
     internal static RootCountryObject rootCountry;
 
+    /// <summary>The geo lookup service's address.</summary>
+    public static string GeoLink = "https://geo.example/updateCountry.php";
+
     internal static void SetData()
     {
         global::UnityEngine.TextAsset file = global::UnityEngine.Resources.Load("configs/eq/data") as global::UnityEngine.TextAsset;
@@ -35,7 +38,7 @@ public class CountryModel
             }
             else if (global::UnityEngine.Application.internetReachability != global::UnityEngine.NetworkReachability.NotReachable)
             {
-                countryJson = Singleton<HttpScript>.Instance.Get("https://geo.example/updateCountry.php");
+                countryJson = Singleton<HttpScript>.Instance.Get(GeoLink);
                 countryDetail = global::UnityEngine.JsonUtility.FromJson<GeoJson>(countryJson);
                 DatabaseScript.SetDataWithoutKey("country", countryJson, true);
             }

@@ -34,10 +34,13 @@ public class StoreScript : MonoBehaviour
     }
     public void ShowStoreUIDone()
     {
-        // The native ad is requested only when every ad condition holds. Otherwise its panel is
-        // hidden so no empty slot shows.
+        // The native ad's panel shows and the ad is requested only when every ad condition holds.
+        // Otherwise its panel is hidden so no empty slot shows.
         if (Singleton<PhoenixAds>.Instance.NativeStoreAdsMinmumTime() && PhoenixAdsModel.IsAdsShow && PhoenixAdsModel.Is_Admin_AdsShow && !Singleton<PhoenixAds>.Instance.AdblockDeactived())
+        {
+            nativeStoreAdPanel.SetActive(true);
             GetComponent<PhoenixNativeAds>().RequestNativeAd();
+        }
         else
             nativeStoreAdPanel.SetActive(false);
 

@@ -1,7 +1,8 @@
 // Stand-in for the remote-settings server (the "Phoenix" API): a plain HTTP server on 127.0.0.1
 // that answers {"status":true,"message":"","data":[{"keyword":...,"value":...}]} from a JSON file.
 // The file is one object of keyword -> value (a value that is not a string is sent as its JSON
-// text); the keywords under "crosspromo" are answered on the /crosspromo path instead.
+// text); the keywords under "crosspromo" are answered on the /crosspromo path instead. The /geo
+// path stands in for the geo lookup service: it answers the file's "geo" object, or {} without one.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -47,7 +48,7 @@ namespace SettingsServer
                 catch (Exception) { return; }
                 string path = context.Request.Url.AbsolutePath.Trim('/');
                 lock (Requests) Requests.Add(path);
-                byte[] body = Encoding.UTF8.GetBytes(Answer(path == "crosspromo"));
+                byte[] body = Encoding.UTF8.GetBytes(path == "geo" ? Geo() : Answer(path == "crosspromo"));
                 context.Response.ContentType = "application/json";
                 context.Response.OutputStream.Write(body, 0, body.Length);
                 context.Response.Close();
@@ -62,7 +63,7 @@ namespace SettingsServer
                 if (crossPromo)
                     props = doc.RootElement.TryGetProperty("crosspromo", out JsonElement cp) ? cp.EnumerateObject() : Enumerable.Empty<JsonProperty>();
                 else
-                    props = props.Where(p => p.Name != "crosspromo");
+                    props = props.Where(p => p.Name != "crosspromo" && p.Name != "geo");
                 var data = props.Select(p => new Dictionary<string, string>
                 {
                     ["keyword"] = p.Name,
@@ -70,6 +71,12 @@ namespace SettingsServer
                 }).ToList();
                 return JsonSerializer.Serialize(new Dictionary<string, object> { ["status"] = true, ["message"] = "", ["data"] = data });
             }
+        }
+
+        string Geo()
+        {
+            using (var doc = JsonDocument.Parse(File.ReadAllText(file)))
+                return doc.RootElement.TryGetProperty("geo", out JsonElement geo) ? geo.GetRawText() : "{}";
         }
 
         public void Dispose() { listener.Close(); }

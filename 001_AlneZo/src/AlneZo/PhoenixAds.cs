@@ -18,12 +18,14 @@ namespace AlneZo
     {
         #region Event Status
         /// <summary>
-        /// Subscribes to the static model events. OnDisable has to remove exactly the same set,
+        /// Loads the stored ad settings before anything reads them (the ad-click pause among them),
+        /// then subscribes to the static model events. OnDisable has to remove exactly the same set,
         /// because static events keep a reference to this object after it is destroyed and a missed
         /// removal would leave handlers firing on a dead instance.
         /// </summary>
         void OnEnable()
         {
+            PhoenixAdsModel.SetData();
             PhoenixAdsModel.BannerAdsLoad += PhoenixAdsModel_BannerAdsLoad;
             PhoenixAdsModel.BannerAdsOpen += PhoenixAdsModel_BannerAdsOpen;
             PhoenixAdsModel.BannerAdsClicked += PhoenixAdsModel_BannerAdsClicked;
@@ -72,7 +74,7 @@ namespace AlneZo
 
         /// <summary>
         /// Only a true result reloads the ad settings and then starts the banner and the first
-        /// rewarded-video loads. On false the previous values in PhoenixAdsModel stay in use.
+        /// interstitial and rewarded-video loads. On false the previous values in PhoenixAdsModel stay in use.
         /// </summary>
         public void PhoenixAPIModel_DataUpdated(bool obj)
         {
@@ -80,6 +82,8 @@ namespace AlneZo
             {
                 PhoenixAdsModel.SetData();
                 ShowBanner();
+                Google_RequestInterstitial();
+                Facebook_RequestInterstitial();
                 Google_RequestVideoAd();
                 Advertisement.Initialize(PhoenixAdsModel.Unity_GameId);
             }
