@@ -37,10 +37,11 @@ public class RoundTests
     {
         using (var host = StartRound())
         {
+            // The first missile arrives on the round's first frame; later ones may meet and go.
+            Assert.NotEmpty(GameManager.instance.rockets);
             host.Run("down 540 960", "frames 1", "move 940 960", "frames 90");
             Vector3 plane = GameManager.instance.player.transform.position;
             Assert.True(plane.x > 1f, "the plane turned toward the drag: " + plane);
-            Assert.NotEmpty(GameManager.instance.rockets);
             Assert.Equal(1, GameManager.instance.CoinBasement.transform.childCount);
             string state = host.Run("state");
             Assert.Contains("panel PlayingPanel", state);
