@@ -168,14 +168,14 @@ public sealed class GameHost : IDisposable
         sb.AppendLine("score: " + ScoreManager.CurrentScore() + "  best: " + ScoreManager.CurrentHighScore() + "  coins: " + Singleton<CoinManager>.Instance.Coins);
         UImanager ui = UImanager.instance;
         if (ui != null && ui.inGameScoreTxt.gameObject.activeInHierarchy) sb.AppendLine("in-game score: " + ui.inGameScoreTxt.text);
-        bool fever = GameManager.instance != null && (bool)typeof(GameManager).GetField("isInFeverMode", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GameManager.instance);
+        GameManager gm = GameManager.instance;
+        bool fever = gm != null && (bool)typeof(GameManager).GetField("isInFeverMode", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(gm);
         sb.AppendLine("fever: " + (fever ? "on" : "off") + "  sound: " + (PhoenixUtilityModel.GetSound() ? "on" : "off") + "  music: " + (PhoenixUtilityModel.GetMusic() ? "off" : "on"));
         foreach (var panel in GameScene.Panels.Where(p => p.Value != null && p.Value.activeInHierarchy))
         {
             var texts = Texts(panel.Value.transform).Where(t => t != string.Empty).ToList();
             sb.AppendLine("panel " + panel.Key + (texts.Count > 0 ? ": " + string.Join(" | ", texts) : string.Empty));
         }
-        GameManager gm = GameManager.instance;
         if (gm != null && gm.rockets != null)
             sb.AppendLine("missiles: " + gm.rockets.Count + "  plane: " + gm.player.transform.position + "  coins dropped: " + gm.CoinBasement.transform.childCount);
         return sb.ToString().TrimEnd();

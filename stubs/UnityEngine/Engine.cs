@@ -46,7 +46,7 @@ namespace UnityEngine
             ResetHooks?.Invoke();
             Application.QuitRequested = false;
             objects.Clear(); later.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); deferred.Clear();
-            loading = 0; AssetMode = false;
+            AssetMode = false;
             Time.time = 0; Time.deltaTime = 0; Time.frameCount = 0; Time.timeScale = 1f;
             Input.Reset();
         }
