@@ -102,8 +102,10 @@ public class PlatformTests
     public void SignInSyncsTheBestScoreAndGameOverReportsItWithTheAchievementAtExactly150()
     {
         Social.Scores[string.Empty] = 500;
+        string data;
         using (var host = Play.Start(offline: true, beforeScene: () => AlneZoerviceModel.isLeaderBoard = AlneZoerviceModel.isAchivement = true))
         {
+            data = host.DataFolder;
             Assert.True(Social.localUser.authenticated);
             Assert.Equal(500, ScoreManager.CurrentHighScore());
             Assert.Equal(OthersData.StrAndroidLoginRequestsValue, DatabaseScript.GetDataWithoutKey(OthersData.StrAndroidLoginRequestsKey));
@@ -114,6 +116,13 @@ public class PlatformTests
             Social.Scores.Clear();
             host.Run("click ReviveScript.ShowReviveUI", "click ReviveScript.ReviveClose", "frames 2");
             Assert.Equal(150, Social.Scores[string.Empty]);
+        }
+        // A lower online score is raised to the local best on the leaderboard's own id.
+        Social.Scores[string.Empty] = 100;
+        using (var again = Play.Start(offline: true, dataFolder: data, beforeScene: () => AlneZoerviceModel.isLeaderBoard = true))
+        {
+            again.Run("frames 2");
+            Assert.Equal(500, Social.Scores[string.Empty]);
         }
     }
 

@@ -72,6 +72,7 @@ public class SmallScriptsTests
         Engine.Frames(30);
         var rect = text.GetComponent<RectTransform>();
         Assert.True(rect.anchoredPosition.x < 158f);
+        scroller.RefreshData();
         for (int i = 0; i < 7000 && scroller.isScroll; i++) Engine.Frame();
         Assert.False(scroller.isScroll);
         Assert.Equal(0f, rect.anchoredPosition.x);
@@ -178,8 +179,24 @@ public class SmallScriptsTests
     [Fact]
     public void AdUtilityAnswersFromTheAndroidBridge()
     {
-        Assert.Equal(540, AudienceNetwork.Utility.AdUtility.width());
-        Assert.Equal(AudienceNetwork.Utility.AdUtility.width(), AudienceNetwork.Utility.AdUtility.convert(1080));
+        // The bridge is picked once, on first use, by the platform the game runs on.
+        using (Play.Start(offline: true))
+        {
+            Assert.Equal(540, AudienceNetwork.Utility.AdUtility.width());
+            Assert.Equal(AudienceNetwork.Utility.AdUtility.width(), AudienceNetwork.Utility.AdUtility.convert(1080));
+        }
+    }
+
+    [Fact]
+    public void ASingletonReadBeforeItsAwakeKeepsItsSceneObject()
+    {
+        Engine.BeginScene();
+        var http = Make<HttpScript>("Http");
+        Assert.Same(http, HttpScript.Instance);
+        Engine.EndScene("Scene");
+        Engine.Frame();
+        Assert.True(http != null, "the scene's singleton is not destroyed by its own Awake");
+        Assert.Same(http, HttpScript.Instance);
     }
 
     [Fact]

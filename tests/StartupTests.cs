@@ -1,5 +1,8 @@
 using System;
 using System.Linq;
+using System.Net.Security;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
 using Xunit;
 
 public class StartupTests
@@ -27,6 +30,23 @@ public class StartupTests
         {
             Assert.Empty(again.Server.Requests);
             Assert.Contains("WatchMsg=+50c", again.Run("state"));
+        }
+    }
+
+    [Fact]
+    public void TheSettingsFetchRefusesAServerWithASelfSignedCertificate()
+    {
+        using (Play.Start(offline: true))
+        using (RSA key = RSA.Create(2048))
+        {
+            var request = new CertificateRequest("CN=127.0.0.1", key, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+            using (X509Certificate2 certificate = request.CreateSelfSigned(DateTimeOffset.Now.AddDays(-1), DateTimeOffset.Now.AddDays(1)))
+            using (var chain = new X509Chain())
+            {
+                chain.ChainPolicy.RevocationMode = X509RevocationMode.NoCheck;
+                Assert.False(chain.Build(certificate));
+                Assert.False(HttpScript.Instance.MyRemoteCertificateValidationCallback(null, certificate, chain, SslPolicyErrors.RemoteCertificateChainErrors));
+            }
         }
     }
 

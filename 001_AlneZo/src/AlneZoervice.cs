@@ -449,7 +449,7 @@ public class AlneZoervice : Singleton<AlneZoervice>
 
         if (newWon > onlineScore)
         {
-            ReportScore(newWon, AlneZoerviceModel.CurrentLeaderboard);
+            UpdateLeaderBoardScore(newWon, AlneZoerviceModel.CurrentLeaderboard);
         }
         else if (newWon < onlineScore)
         {

@@ -46,15 +46,15 @@ public class CoinCollectorScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Only Chips starts the reward sequence. Other types show the panel with the gift, coins,
-    /// watch button and close button all hidden.
+    /// Only Chips starts the reward sequence. Other types show the panel with the gift, coins and
+    /// watch button hidden and the close button shown.
     /// </summary>
     public void ShowCoinCollectorUI(int rewardCoins, TypeCollector type, Panels previousPanel = Panels.None)
     {
         CoinPanel.transform.GetChild(1).transform.GetComponent<Text>().text = string.Empty;
         WatchCoinText.text = "+" + PhoenixStoreModel.VideoCoins.ToString() + "";
         currentType = type;
-        // The close button stays hidden until waitAnim finishes.
+        // For Chips the close button stays hidden until waitAnim finishes.
         CloseBtn.gameObject.SetActive(false);
 
         for (int i = 0; i < Chips.Length; i++)
@@ -71,6 +71,10 @@ public class CoinCollectorScript : MonoBehaviour
         if(type == TypeCollector.Chips)
         {
             StartCoroutine(waitAnim(rewardCoins));
+        }
+        else
+        {
+            CloseBtn.gameObject.SetActive(true);
         }
     }
 

@@ -36,8 +36,8 @@ public class MarketingScript : Singleton<MarketingScript>
             // Convert.ToBoolean.
             if (MarketModel.alreadyCheckpackage == string.Empty)
             {
-                var launch = new AndroidJavaClass("android.content.Intent");
-                var notification = launch.GetStatic<AndroidJavaObject>("ACTION_MAIN");
+                var launch = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+                var notification = launch.GetStatic<AndroidJavaObject>("currentActivity");
                 var obj_Activity = notification.Call<AndroidJavaObject>("getPackageManager");
                 var intentObject = obj_Activity.Call<AndroidJavaObject>("getInstalledPackages", 0);
                 var count = intentObject.Call<int>("size");
@@ -78,11 +78,11 @@ public class MarketingScript : Singleton<MarketingScript>
         {
             if (Application.platform == RuntimePlatform.Android)
             {
-                var launch = new AndroidJavaClass("android.content.Intent");
-                var notification = launch.GetStatic<AndroidJavaObject>("ACTION_MAIN");
-                var packageManager = notification.Call<AndroidJavaObject>("getPackageManager");
+                var launch = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+                var notification = launch.GetStatic<AndroidJavaObject>("currentActivity");
+                var contentResolver = notification.Call<AndroidJavaObject>("getContentResolver");
                 AndroidJavaClass secure = new AndroidJavaClass("android.provider.Settings$Secure");
-                return secure.CallStatic<string>("getString", packageManager, "android_id");
+                return secure.CallStatic<string>("getString", contentResolver, "android_id");
             }
             else
             {

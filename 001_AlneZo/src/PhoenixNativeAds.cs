@@ -24,6 +24,7 @@ public class PhoenixNativeAds : MonoBehaviour
     public Canvas canvas;
 
     bool isAdLoaded = false;
+    bool isAdFailed = false;
     UnifiedNativeAd appUnifiedAd;
     bool isColliderClick;
 
@@ -79,11 +80,16 @@ public class PhoenixNativeAds : MonoBehaviour
     }
 
     /// <summary>
-    /// The load callback only sets a flag, and the UI is filled here on the main thread, since
-    /// Unity objects must not be touched from the ad SDK's thread.
+    /// The load and failure callbacks only set a flag; the UI is filled and the retry scheduled
+    /// here on the main thread, since Unity objects must not be touched from the ad SDK's thread.
     /// </summary>
     void Update()
     {
+        if (isAdFailed)
+        {
+            isAdFailed = false;
+            Invoke(nameof(RequestNativeAd), 60);
+        }
         if (isAdLoaded)
         {
             isAdLoaded = false;
@@ -166,6 +172,8 @@ public class PhoenixNativeAds : MonoBehaviour
     /// </summary>
     public void RequestNativeAd()
     {
+        // A pending retry is dropped, so repeated calls never run more than one retry chain.
+        CancelInvoke(nameof(RequestNativeAd));
         if (Application.internetReachability == NetworkReachability.NotReachable)
         {
             Invoke(nameof(RequestNativeAd), 5);
@@ -217,7 +225,7 @@ public class PhoenixNativeAds : MonoBehaviour
             NativeBannerTimer = PhoenixAdsModel.NativeRefreshSec;
             isOneTimeAdsLoaded = false;
         }
-        Invoke(nameof(RequestNativeAd), 60);
+        isAdFailed = true;
     }
 
     void HandleUnifiedNativeAdLoaded(object sender, UnifiedNativeAdEventArgs e)

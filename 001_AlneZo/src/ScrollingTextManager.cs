@@ -28,7 +28,8 @@ public class ScrollingTextManager : MonoBehaviour
     {
         width = GetComponent<Text>().preferredWidth;
         m_textRectTransform = GetComponent<RectTransform>();
-        startPosition = (Vector3)m_textRectTransform.anchoredPosition;
+        // Back to the start taken in Awake, so a refresh mid-scroll or while pinned keeps the origin.
+        m_textRectTransform.anchoredPosition = startPosition;
         scrolX = startPosition.x;
         WaitForSomeSeconds();
     }

@@ -30,7 +30,8 @@ public abstract class Singleton<T> : MonoBehaviour where T : Component
 
     protected virtual void Awake()
     {
-        if (instance == null)
+        // Instance may have found this object before its Awake ran; it is kept then too.
+        if (instance == null || instance == this)
         {
             instance = this as T;
             // Survives scene loads, so only the first copy is kept.

@@ -8,9 +8,9 @@ namespace AudienceNetwork.Utility {
 
     private static IAdUtilityBridge createInstance()
     {
-      // Only the macOS editor gets the fixed-value base class. Every other platform, including the
-      // Windows editor, gets the Android bridge.
-      if (Application.platform != RuntimePlatform.OSXEditor)
+      // Only Android gets the Android bridge. Every other platform, including iOS and the
+      // editors, gets the fixed-value base class.
+      if (Application.platform == RuntimePlatform.Android)
       {
           return new AdUtilityBridgeAndroid();
       }
