@@ -166,6 +166,7 @@ public class GameManager : Singleton<GameManager> {
 	    survive_time = 0f;
 	    score = 0;
 	    
+	    StopAllCoroutines();
 	    isInFeverMode = false;
 	    feverTimePassed = 0f;
 	    // Kept at zero outside fever; each kill in fever raises it by one before scoring, so the
@@ -188,6 +189,7 @@ public class GameManager : Singleton<GameManager> {
 	    player.activateDeactivateLongTrail(false);
 	    SkyController.instance.SetColorsToNormal();
 
+	    StopAllCoroutines();
 	    isInFeverMode = false;
 	    feverTimePassed = 0f;
 	    feverMultiplier = 0;
@@ -205,7 +207,7 @@ public class GameManager : Singleton<GameManager> {
 	    var newRocket = Instantiate(instance.CoinObject,instance.CoinBasement.transform);
 	    // Drops the coin 10 units above the player at a random x within 2 units.
 	    newRocket.transform.position = new Vector3(npos.x,instance.player.transform.position.y + 10,0f);
-	    // Reschedules itself, so coins keep dropping every 50 s until gameOver cancels it.
+	    // Reschedules itself, so coins keep dropping every 50 s until gameOver or resetGame cancels it.
 	    Invoke(nameof(CreateCoin),50);
     }
 
@@ -254,6 +256,7 @@ public class GameManager : Singleton<GameManager> {
 
     public void resetGame()
     {
+	    CancelInvoke(nameof(CreateCoin));
 	    hideFeverCircle();
 	    player.activateDeactivateLongTrail(false);
 	    while(rockets.Count != 0){

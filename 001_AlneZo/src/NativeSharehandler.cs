@@ -40,16 +40,15 @@ public class NativeSharehandler : Singleton<NativeSharehandler>
         Camera.main.targetTexture = null;
         yield return null;
         RenderTexture.active = tempRT;
-        // The texture is created once and reused, so its size is fixed by the first capture even
-        // if the screen size changes later.
-        if (CapturedScreenshot == null)
+        // The texture is reused while the screen keeps its size, and made anew when it changes.
+        if (CapturedScreenshot == null || CapturedScreenshot.width != tempRT.width || CapturedScreenshot.height != tempRT.height)
             CapturedScreenshot = new Texture2D(tempRT.width, tempRT.height, TextureFormat.RGB24, false);
         CapturedScreenshot.ReadPixels(new Rect(0, 0, tempRT.width, tempRT.height), 0, 0);
         CapturedScreenshot.Apply();
         RenderTexture.active = null;
         RenderTexture.ReleaseTemporary(tempRT);
         byte[] bytes = CapturedScreenshot.EncodeToPNG();
-        string filename = ScreenshotName + 喜喕喐喪喐喦喓;
+        string filename = Path.Combine(Application.persistentDataPath, ScreenshotName + 喜喕喐喪喐喦喓);
         System.IO.File.WriteAllBytes(filename, bytes);
     }
 

@@ -71,8 +71,8 @@ public class PhoenixAPI : Singleton<PhoenixAPI>
     public void ApiCall()
     {
         string data = DatabaseScript.GetData(PhoenixDatabaseKey.DatabaseKey.KAppInstalledDate, string.Empty);
-        // An empty install date marks the first launch; install day, install ticks and today's
-        // call date are written after the first load.
+        // An empty install date marks the first launch; install day and install ticks are written
+        // after the first load, and today's call date only when it fetched.
         if (data == string.Empty)
         {
             if (Application.internetReachability == NetworkReachability.NotReachable)
@@ -82,9 +82,9 @@ public class PhoenixAPI : Singleton<PhoenixAPI>
             else
             {
                 ApiCallSaveInDB();
+                DatabaseScript.SetData(PhoenixDatabaseKey.DatabaseKey.KAPICallToday, DateTime.Now.ToString(墨.噵), true);
             }
             DatabaseScript.SetData(PhoenixDatabaseKey.DatabaseKey.KMApiLastTime, DateTime.Now.Ticks.ToString(), true);
-            DatabaseScript.SetData(PhoenixDatabaseKey.DatabaseKey.KAPICallToday, DateTime.Now.ToString(墨.噵), true);
             DatabaseScript.SetData(PhoenixDatabaseKey.DatabaseKey.KAppInstalledDate, DateTime.Now.ToString(墨.噵), true);
             DatabaseScript.SetData(PhoenixDatabaseKey.DatabaseKey.KAppInstalledTime, DateTime.Now.Ticks.ToString(), true);
         }

@@ -91,8 +91,9 @@ public class PhoenixStoreModel
         VideoCoins = DefaultValues.Int(PhoenixStoreModel.data.VideoCoins, Default_VideoCoins);
         ReviveCoin = DefaultValues.Int(PhoenixStoreModel.data.ReviveCoin, Default_ReviveCoin);
 
-        // Entries are appended without clearing DailySystemList first. The default string yields
-        // seven entries, 100 through 1000.
+        // DailySystemList is refilled on each call. The default string yields seven entries, 100
+        // through 1000.
+        DailySystemList.Clear();
         string[] DailyReward = PhoenixStoreModel.data.DailyReward.Reward.Split(',');
         for (int i = 0; i < DailyReward.Length; i++)
         {

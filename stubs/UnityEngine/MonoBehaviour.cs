@@ -17,6 +17,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
         public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutine(this, routine); }
         public void StopCoroutine(Coroutine routine) { if (routine != null) routine.finished = true; }
+        public void StopAllCoroutines() { Engine.StopCoroutines(this); }
     }
 
     public class YieldInstruction { }

@@ -35,11 +35,12 @@ namespace AlneZo
 			AndroidJavaClass targetClass = new AndroidJavaClass(className);
 
 			// The call is queued on the Android UI thread and this method returns before it runs,
-			// so targetClass is disposed inside the runnable, after the call.
+			// so targetClass and activity are disposed inside the runnable, after the call.
 			activity.Call("runOnUiThread", new AndroidJavaRunnable(() =>
 			{
 				targetClass.CallStatic(method, args);
 				targetClass.Dispose();
+				activity.Dispose();
 			}));
 		}
 	}
