@@ -58,8 +58,8 @@ namespace AlneZo
             RenderTexture.active = tempRT; // Make tempRT active to read from it
             
 
-            // Create the Texture2D object if it's not already created
-            if (CapturedScreenshot == null)
+            // Create the Texture2D object if it's not already created, or anew at a new screen size
+            if (CapturedScreenshot == null || CapturedScreenshot.width != tempRT.width || CapturedScreenshot.height != tempRT.height)
             {
                 CapturedScreenshot = new Texture2D(tempRT.width, tempRT.height, TextureFormat.RGB24, false);
             }
@@ -78,8 +78,8 @@ namespace AlneZo
             // Encode the Texture2D to PNG format
             byte[] bytes = CapturedScreenshot.EncodeToPNG();
 
-            // Define the filename with the path
-            string filename = pngFilename + 墨.喫;
+            // Define the filename with the path, in the app's data folder
+            string filename = System.IO.Path.Combine(Application.persistentDataPath, pngFilename + 墨.喫);
 
             // Save the bytes to disk
             System.IO.File.WriteAllBytes(filename, bytes);
