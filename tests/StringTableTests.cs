@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>Part 2's hidden-string table, checked by round trips and behaviour only.</summary>
+/// <summary>The game's hidden-string table, checked by round trips and behaviour only.</summary>
 public class StringTableTests
 {
     [Fact]

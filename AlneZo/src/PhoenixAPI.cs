@@ -82,10 +82,10 @@ public class PhoenixAPI : Singleton<PhoenixAPI>
             else
             {
                 ApiCallSaveInDB();
-                DatabaseScript.SetData(PhoenixDatabaseKey.DatabaseKey.KAPICallToday, DateTime.Now.ToString(墨.噵), true);
+                DatabaseScript.SetData(PhoenixDatabaseKey.DatabaseKey.KAPICallToday, DateTime.Now.ToString(StringTable.噵), true);
             }
             DatabaseScript.SetData(PhoenixDatabaseKey.DatabaseKey.KMApiLastTime, DateTime.Now.Ticks.ToString(), true);
-            DatabaseScript.SetData(PhoenixDatabaseKey.DatabaseKey.KAppInstalledDate, DateTime.Now.ToString(墨.噵), true);
+            DatabaseScript.SetData(PhoenixDatabaseKey.DatabaseKey.KAppInstalledDate, DateTime.Now.ToString(StringTable.噵), true);
             DatabaseScript.SetData(PhoenixDatabaseKey.DatabaseKey.KAppInstalledTime, DateTime.Now.Ticks.ToString(), true);
         }
         else
@@ -95,7 +95,7 @@ public class PhoenixAPI : Singleton<PhoenixAPI>
             // The day-string match limits network fetches to one per day; a day without
             // connectivity falls back to stored values and leaves the call date unchanged, so a
             // later launch that day still fetches.
-            if (data == DateTime.Now.ToString(墨.噵))
+            if (data == DateTime.Now.ToString(StringTable.噵))
             {
                 DataUpdate();
             }
@@ -106,7 +106,7 @@ public class PhoenixAPI : Singleton<PhoenixAPI>
             else
             {
                 ApiCallSaveInDB();
-                DatabaseScript.SetData(PhoenixDatabaseKey.DatabaseKey.KAPICallToday, DateTime.Now.ToString(墨.噵), true);
+                DatabaseScript.SetData(PhoenixDatabaseKey.DatabaseKey.KAPICallToday, DateTime.Now.ToString(StringTable.噵), true);
             }
         }
         // Runs on every path, whether or not fresh data was fetched.
@@ -150,7 +150,7 @@ public class PhoenixAPI : Singleton<PhoenixAPI>
         DateTime t = new DateTime(Convert.ToInt64(data));
         // Refetches only when the stored time is at least the configured number of seconds old;
         // otherwise it reloads stored values.
-        if (DateTime.Now.Subtract(t).TotalSeconds >= Convert.ToDouble(墨.垵))
+        if (DateTime.Now.Subtract(t).TotalSeconds >= Convert.ToDouble(StringTable.垵))
         {
             ApiCallSaveInDB();
             DatabaseScript.SetData(PhoenixDatabaseKey.DatabaseKey.KMApiLastTime, DateTime.Now.Ticks.ToString(), true);
@@ -191,7 +191,7 @@ public class PhoenixAPI : Singleton<PhoenixAPI>
                     }
                     // The full main response is cached so SetUpdatedPreviousData can restore its
                     // keys if a later step throws.
-                    DatabaseScript.SetDataWithoutKey(墨.垶, text, true);
+                    DatabaseScript.SetDataWithoutKey(StringTable.垶, text, true);
                 }
             }
             text = Singleton<HttpScript>.Instance.Get(PhoenixAPIModel.getCrossPromoLink());
@@ -218,7 +218,7 @@ public class PhoenixAPI : Singleton<PhoenixAPI>
 
     private void SetUpdatedPreviousData()
     {
-        string dataWithoutKey = DatabaseScript.GetDataWithoutKey(墨.垶, string.Empty);
+        string dataWithoutKey = DatabaseScript.GetDataWithoutKey(StringTable.垶, string.Empty);
         if (dataWithoutKey != string.Empty)
         {
             PhoenixAPIModel.RootObjectAPIJsonResponse rootObjectAPIJsonResponse = JsonUtility.FromJson<PhoenixAPIModel.RootObjectAPIJsonResponse>(dataWithoutKey);

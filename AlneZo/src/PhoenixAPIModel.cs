@@ -7,15 +7,15 @@ using UnityEngine;
 /// </summary>
 public class PhoenixAPIModel : MonoBehaviour
 {
-    public static string ApiProjectOrignalName = 墨.垲;
+    public static string ApiProjectOrignalName = StringTable.垲;
 
-    public static string BaseLink = 墨.垳;
+    public static string BaseLink = StringTable.垳;
 
-    public static string ApiProjectName = 墨.垲;
+    public static string ApiProjectName = StringTable.垲;
 
-    public static string ApiCrossPromo_Android = 墨.垴;
+    public static string ApiCrossPromo_Android = StringTable.垴;
 
-    public static string ApiCrossPromo_iOS = 墨.垴;
+    public static string ApiCrossPromo_iOS = StringTable.垴;
 
     /// <summary>
     /// An empty default handler means invoking the event never hits a null delegate.

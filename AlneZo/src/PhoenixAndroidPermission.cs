@@ -106,10 +106,10 @@ public class PhoenixAndroidPermission : Singleton<PhoenixAndroidPermission>
         {
             if (UniAndroidPermission.IsPermitted(AndroidPermission.WRITE_EXTERNAL_STORAGE))
             {
-                alreadyOurUserCheack = 墨.噱;
+                alreadyOurUserCheack = StringTable.噱;
                 return true;
             }
-            alreadyOurUserCheack = 墨.噡;
+            alreadyOurUserCheack = StringTable.噡;
             return false;
         }
         // Only reached on later calls; the cached string must be one Convert.ToBoolean can parse,
@@ -148,35 +148,35 @@ public class PhoenixAndroidPermission : Singleton<PhoenixAndroidPermission>
             IsPermissionOpen = true;
             try
             {
-                using (AndroidJavaClass androidJavaClass = new AndroidJavaClass(墨.嘩))
+                using (AndroidJavaClass androidJavaClass = new AndroidJavaClass(StringTable.嘩))
                 {
-                    using (AndroidJavaObject androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>(墨.嘪))
+                    using (AndroidJavaObject androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>(StringTable.嘪))
                     {
-                        using (AndroidJavaClass androidJavaClass2 = new AndroidJavaClass(墨.垻))
+                        using (AndroidJavaClass androidJavaClass2 = new AndroidJavaClass(StringTable.垻))
                         {
-                            using (AndroidJavaObject androidJavaObject2 = androidJavaClass2.CallStatic<AndroidJavaObject>(墨.垼, new object[]
+                            using (AndroidJavaObject androidJavaObject2 = androidJavaClass2.CallStatic<AndroidJavaObject>(StringTable.垼, new object[]
                             {
-                                墨.垽,
+                                StringTable.垽,
                                 Application.identifier,
                                 null
                             }))
                             {
-                                using (AndroidJavaObject androidJavaObject3 = new AndroidJavaObject(墨.嘱, new object[]
+                                using (AndroidJavaObject androidJavaObject3 = new AndroidJavaObject(StringTable.嘱, new object[]
                                 {
-                                    墨.垾,
+                                    StringTable.垾,
                                     androidJavaObject2
                                 }))
                                 {
-                                    androidJavaObject3.Call<AndroidJavaObject>(墨.垿, new object[]
+                                    androidJavaObject3.Call<AndroidJavaObject>(StringTable.垿, new object[]
                                     {
-                                        墨.埀
+                                        StringTable.埀
                                     });
                                     // 268435456 is 0x10000000, Android's FLAG_ACTIVITY_NEW_TASK.
-                                    androidJavaObject3.Call<AndroidJavaObject>(墨.埁, new object[]
+                                    androidJavaObject3.Call<AndroidJavaObject>(StringTable.埁, new object[]
                                     {
                                         268435456
                                     });
-                                    androidJavaObject.Call(墨.嘸, new object[]
+                                    androidJavaObject.Call(StringTable.嘸, new object[]
                                     {
                                         androidJavaObject3
                                     });

@@ -8,7 +8,7 @@ using UnityEngine;
 /// </summary>
 public class PhoenixCharacterModel : MonoBehaviour
 {
-    private static string DefaultString = 墨.垱;
+    private static string DefaultString = StringTable.垱;
 
     public static PhoenixCharacterModel.RootCharacterObject data;
 
@@ -26,13 +26,13 @@ public class PhoenixCharacterModel : MonoBehaviour
 
     public static void SetData()
     {
-        string text = DatabaseScript.GetDataWithoutKey(墨.垰, string.Empty);
+        string text = DatabaseScript.GetDataWithoutKey(StringTable.垰, string.Empty);
         if (text == string.Empty)
         {
             text = DefaultString;
         }
         // Written back so the default is stored when nothing was saved.
-        DatabaseScript.SetDataWithoutKey(墨.垰, text, true);
+        DatabaseScript.SetDataWithoutKey(StringTable.垰, text, true);
         PhoenixCharacterModel.data = JsonUtility.FromJson<PhoenixCharacterModel.RootCharacterObject>(text);
         // Loops over scene characters, not entries in the settings; extra entries are ignored.
         for (int i = 0; i < CharacterScript.Instance.CharInfo.Length; i++)
@@ -41,35 +41,35 @@ public class PhoenixCharacterModel : MonoBehaviour
             // default must have at least as many entries as CharInfo.
             if (PhoenixCharacterModel.data.Characters.Length > i)
             {
-                Index = DefaultValues.Int(PhoenixCharacterModel.data.Characters[i].Index, 墨.嘆);
-                unlocked = DefaultValues.Bool(PhoenixCharacterModel.data.Characters[i].unlocked, 墨.噡);
-                unlockValue = DefaultValues.Int(PhoenixCharacterModel.data.Characters[i].unlockValue, 墨.嘆);
-                unlockCoinValue = DefaultValues.Int(PhoenixCharacterModel.data.Characters[i].unlockCoinValue, 墨.嘆);
+                Index = DefaultValues.Int(PhoenixCharacterModel.data.Characters[i].Index, StringTable.嘆);
+                unlocked = DefaultValues.Bool(PhoenixCharacterModel.data.Characters[i].unlocked, StringTable.噡);
+                unlockValue = DefaultValues.Int(PhoenixCharacterModel.data.Characters[i].unlockValue, StringTable.嘆);
+                unlockCoinValue = DefaultValues.Int(PhoenixCharacterModel.data.Characters[i].unlockCoinValue, StringTable.嘆);
                 OfferTime = PhoenixCharacterModel.data.Characters[i].OfferTime;
                 if (Application.platform == RuntimePlatform.Android)
                 {
-                    ShowOffer = DefaultValues.Bool(PhoenixCharacterModel.data.Characters[i].IsThisPlatformOfferShow.Android, 墨.噡);
+                    ShowOffer = DefaultValues.Bool(PhoenixCharacterModel.data.Characters[i].IsThisPlatformOfferShow.Android, StringTable.噡);
                 }
                 else
                 {
-                    ShowOffer = DefaultValues.Bool(PhoenixCharacterModel.data.Characters[i].IsThisPlatformOfferShow.IOS, 墨.噡);
+                    ShowOffer = DefaultValues.Bool(PhoenixCharacterModel.data.Characters[i].IsThisPlatformOfferShow.IOS, StringTable.噡);
                 }
             }
             else
             {
                 PhoenixCharacterModel.data = JsonUtility.FromJson<PhoenixCharacterModel.RootCharacterObject>(DefaultString);
-                Index = DefaultValues.Int(PhoenixCharacterModel.data.Characters[i].Index, 墨.嘆);
-                unlocked = DefaultValues.Bool(PhoenixCharacterModel.data.Characters[i].unlocked, 墨.噡);
-                unlockValue = DefaultValues.Int(PhoenixCharacterModel.data.Characters[i].unlockValue, 墨.嘆);
-                unlockCoinValue = DefaultValues.Int(PhoenixCharacterModel.data.Characters[i].unlockCoinValue, 墨.嘆);
+                Index = DefaultValues.Int(PhoenixCharacterModel.data.Characters[i].Index, StringTable.嘆);
+                unlocked = DefaultValues.Bool(PhoenixCharacterModel.data.Characters[i].unlocked, StringTable.噡);
+                unlockValue = DefaultValues.Int(PhoenixCharacterModel.data.Characters[i].unlockValue, StringTable.嘆);
+                unlockCoinValue = DefaultValues.Int(PhoenixCharacterModel.data.Characters[i].unlockCoinValue, StringTable.嘆);
                 OfferTime = PhoenixCharacterModel.data.Characters[i].OfferTime;
                 if (Application.platform == RuntimePlatform.Android)
                 {
-                    ShowOffer = DefaultValues.Bool(PhoenixCharacterModel.data.Characters[i].IsThisPlatformOfferShow.Android, 墨.噡);
+                    ShowOffer = DefaultValues.Bool(PhoenixCharacterModel.data.Characters[i].IsThisPlatformOfferShow.Android, StringTable.噡);
                 }
                 else
                 {
-                    ShowOffer = DefaultValues.Bool(PhoenixCharacterModel.data.Characters[i].IsThisPlatformOfferShow.IOS, 墨.噡);
+                    ShowOffer = DefaultValues.Bool(PhoenixCharacterModel.data.Characters[i].IsThisPlatformOfferShow.IOS, StringTable.噡);
                 }
             }
             // Reads unlocked and the other fields left from this iteration; an offer on a locked
@@ -86,7 +86,7 @@ public class PhoenixCharacterModel : MonoBehaviour
                 if (unlockValue <= ScoreManager.CurrentHighScore())
                 {
                     SkyController instance = SkyController.instance;
-                    instance.unlockedSkinIds += Index.ToString() + 墨.嘦;
+                    instance.unlockedSkinIds += Index.ToString() + StringTable.嘦;
                     unlocked = true;
                 }
                 else
@@ -106,7 +106,7 @@ public class PhoenixCharacterModel : MonoBehaviour
     {
         // OfferTime is an absolute tick count; empty or the reserved value means no offer, and a
         // non-numeric value throws.
-        return !(OfferTime == string.Empty) && !(OfferTime == 墨.嘆) && Convert.ToInt64(OfferTime) > DateTime.Now.Ticks;
+        return !(OfferTime == string.Empty) && !(OfferTime == StringTable.嘆) && Convert.ToInt64(OfferTime) > DateTime.Now.Ticks;
     }
 
     public static bool isCheckCharacterOffer()

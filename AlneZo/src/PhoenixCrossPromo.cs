@@ -111,18 +111,18 @@ public class PhoenixCrossPromo : MonoBehaviour
             if (checkPackageAppIsPresent(CurrentPlatformBundle))
             {
                 GameNameText.text = PhoenixCrossPromoModel.crossList[currentSelectedIndex].Name;
-                GameButtonText.text = 墨.喲;
+                GameButtonText.text = StringTable.喲;
             }
             else
             {
                 GameNameText.text = PhoenixCrossPromoModel.crossList[currentSelectedIndex].Name;
-                GameButtonText.text = 墨.喳;
+                GameButtonText.text = StringTable.喳;
             }
         }
         else
         {
             GameNameText.text = PhoenixCrossPromoModel.crossList[currentSelectedIndex].Name;
-            GameButtonText.text = 墨.喳;
+            GameButtonText.text = StringTable.喳;
         }
         if (PhoenixCrossPromoModel.IsLabelShow)
         {
@@ -163,22 +163,22 @@ public class PhoenixCrossPromo : MonoBehaviour
     {
         if (Application.platform == RuntimePlatform.Android)
         {
-            AndroidJavaClass androidJavaClass = new AndroidJavaClass(墨.嘩);
-            AndroidJavaObject androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>(墨.嘪);
+            AndroidJavaClass androidJavaClass = new AndroidJavaClass(StringTable.嘩);
+            AndroidJavaObject androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>(StringTable.嘪);
             // Walks the installed packages and compares each name exactly, ordinal-style through
             // CompareTo.
-            AndroidJavaObject androidJavaObject2 = androidJavaObject.Call<AndroidJavaObject>(墨.嘫, new object[0]);
-            AndroidJavaObject androidJavaObject3 = androidJavaObject2.Call<AndroidJavaObject>(墨.嘬, new object[]
+            AndroidJavaObject androidJavaObject2 = androidJavaObject.Call<AndroidJavaObject>(StringTable.嘫, new object[0]);
+            AndroidJavaObject androidJavaObject3 = androidJavaObject2.Call<AndroidJavaObject>(StringTable.嘬, new object[]
             {
                 0
             });
-            int num = androidJavaObject3.Call<int>(墨.嘭, new object[0]);
+            int num = androidJavaObject3.Call<int>(StringTable.嘭, new object[0]);
             for (int i = 0; i < num; i++)
             {
-                string a = androidJavaObject3.Call<AndroidJavaObject>(墨.嘮, new object[]
+                string a = androidJavaObject3.Call<AndroidJavaObject>(StringTable.嘮, new object[]
                 {
                     i
-                }).Get<string>(墨.嘯);
+                }).Get<string>(StringTable.嘯);
                 if (a.CompareTo(package) == 0)
                 {
                     return true;
@@ -206,13 +206,13 @@ public class PhoenixCrossPromo : MonoBehaviour
                 // If looking up the launch target throws, nothing is started but the Java handles
                 // are still disposed.
                 bool flag = false;
-                AndroidJavaClass androidJavaClass = new AndroidJavaClass(墨.嘩);
-                AndroidJavaObject androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>(墨.嘪);
-                AndroidJavaObject androidJavaObject2 = androidJavaObject.Call<AndroidJavaObject>(墨.嘫, new object[0]);
+                AndroidJavaClass androidJavaClass = new AndroidJavaClass(StringTable.嘩);
+                AndroidJavaObject androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>(StringTable.嘪);
+                AndroidJavaObject androidJavaObject2 = androidJavaObject.Call<AndroidJavaObject>(StringTable.嘫, new object[0]);
                 AndroidJavaObject androidJavaObject3 = null;
                 try
                 {
-                    androidJavaObject3 = androidJavaObject2.Call<AndroidJavaObject>(墨.垪, new object[]
+                    androidJavaObject3 = androidJavaObject2.Call<AndroidJavaObject>(StringTable.垪, new object[]
                     {
                         this.CurrentPlatformBundle
                     });
@@ -223,7 +223,7 @@ public class PhoenixCrossPromo : MonoBehaviour
                 }
                 if (!flag)
                 {
-                    androidJavaObject.Call(墨.嘸, new object[]
+                    androidJavaObject.Call(StringTable.嘸, new object[]
                     {
                         androidJavaObject3
                     });
@@ -240,7 +240,7 @@ public class PhoenixCrossPromo : MonoBehaviour
             {
                 // When the game is not installed, the store page is opened with the bundle
                 // appended to the base link.
-                Application.OpenURL(墨.垫 + CurrentPlatformBundle);
+                Application.OpenURL(StringTable.垫 + CurrentPlatformBundle);
             }
         }
         else

@@ -46,16 +46,16 @@ public class StoreScript : MonoBehaviour
 
         // Package 0 has no coin or offer text, so CoinTexts[k] belongs to package k+1.
         // CoinTexts[0] is passed twice but only package 1 writes to it.
-        PriceSet(Singleton<PhoenixIAPManager>.Instance.GetPrices(PhoenixIAPModel.iapList[0].ProductId), 墨.嗾, PriceTexts[0], CoinTexts[0], OfferText[0], 0);
-        PriceSet(Singleton<PhoenixIAPManager>.Instance.GetPrices(PhoenixIAPModel.iapList[1].ProductId), 墨.嗿, PriceTexts[1], CoinTexts[0], OfferText[1], 1);
-        PriceSet(Singleton<PhoenixIAPManager>.Instance.GetPrices(PhoenixIAPModel.iapList[2].ProductId), 墨.嘀, PriceTexts[2], CoinTexts[1], OfferText[2], 2);
-        PriceSet(Singleton<PhoenixIAPManager>.Instance.GetPrices(PhoenixIAPModel.iapList[3].ProductId), 墨.嗾, PriceTexts[3], CoinTexts[2], OfferText[3], 3);
-        PriceSet(Singleton<PhoenixIAPManager>.Instance.GetPrices(PhoenixIAPModel.iapList[4].ProductId), 墨.嗾, PriceTexts[4], CoinTexts[3], OfferText[4], 4);
-        PriceSet(Singleton<PhoenixIAPManager>.Instance.GetPrices(PhoenixIAPModel.iapList[5].ProductId), 墨.嘁, PriceTexts[5], CoinTexts[4], OfferText[5], 5);
-        PriceSet(Singleton<PhoenixIAPManager>.Instance.GetPrices(PhoenixIAPModel.iapList[6].ProductId), 墨.嘂, PriceTexts[6], CoinTexts[5], OfferText[6], 6);
-        PriceSet(Singleton<PhoenixIAPManager>.Instance.GetPrices(PhoenixIAPModel.iapList[7].ProductId), 墨.嘃, PriceTexts[7], CoinTexts[6], OfferText[7], 7);
+        PriceSet(Singleton<PhoenixIAPManager>.Instance.GetPrices(PhoenixIAPModel.iapList[0].ProductId), StringTable.嗾, PriceTexts[0], CoinTexts[0], OfferText[0], 0);
+        PriceSet(Singleton<PhoenixIAPManager>.Instance.GetPrices(PhoenixIAPModel.iapList[1].ProductId), StringTable.嗿, PriceTexts[1], CoinTexts[0], OfferText[1], 1);
+        PriceSet(Singleton<PhoenixIAPManager>.Instance.GetPrices(PhoenixIAPModel.iapList[2].ProductId), StringTable.嘀, PriceTexts[2], CoinTexts[1], OfferText[2], 2);
+        PriceSet(Singleton<PhoenixIAPManager>.Instance.GetPrices(PhoenixIAPModel.iapList[3].ProductId), StringTable.嗾, PriceTexts[3], CoinTexts[2], OfferText[3], 3);
+        PriceSet(Singleton<PhoenixIAPManager>.Instance.GetPrices(PhoenixIAPModel.iapList[4].ProductId), StringTable.嗾, PriceTexts[4], CoinTexts[3], OfferText[4], 4);
+        PriceSet(Singleton<PhoenixIAPManager>.Instance.GetPrices(PhoenixIAPModel.iapList[5].ProductId), StringTable.嘁, PriceTexts[5], CoinTexts[4], OfferText[5], 5);
+        PriceSet(Singleton<PhoenixIAPManager>.Instance.GetPrices(PhoenixIAPModel.iapList[6].ProductId), StringTable.嘂, PriceTexts[6], CoinTexts[5], OfferText[6], 6);
+        PriceSet(Singleton<PhoenixIAPManager>.Instance.GetPrices(PhoenixIAPModel.iapList[7].ProductId), StringTable.嘃, PriceTexts[7], CoinTexts[6], OfferText[7], 7);
 
-        WatchCoinText.text = 墨.嘄 + PhoenixStoreModel.VideoCoins.ToString() + 墨.嘅;
+        WatchCoinText.text = StringTable.嘄 + PhoenixStoreModel.VideoCoins.ToString() + StringTable.嘅;
         StorePanel.SetActive(true);
     }
 
@@ -63,7 +63,7 @@ public class StoreScript : MonoBehaviour
     {
         // A store price that is empty or equals either of these two strings is replaced by the
         // default price for the package.
-        if (price == string.Empty || price == 墨.哨 || price == 墨.嘆)
+        if (price == string.Empty || price == StringTable.哨 || price == StringTable.嘆)
             price = defaultPrice;
         Price.text = price;
 
@@ -102,15 +102,15 @@ public class StoreScript : MonoBehaviour
             else
             {
                 int sum = Convert.ToInt32(bf[0]) + Convert.ToInt32(bf[1]);
-                c = 墨.嘇 + sum;
+                c = StringTable.嘇 + sum;
             }
 
 
             // The offer multiplier is shown only while the store offer is active.
             if (OfferScript.Instance.isCheckStore())
-                Coin.text = 墨.嘄 + c + 墨.嘈 + PhoenixOfferModel.Multiplycoin;
+                Coin.text = StringTable.嘄 + c + StringTable.嘈 + PhoenixOfferModel.Multiplycoin;
             else
-                Coin.text = 墨.嘄 + c + 墨.嘉;
+                Coin.text = StringTable.嘄 + c + StringTable.嘉;
 
             #endregion
         }

@@ -1,5 +1,3 @@
-global using 墨 = StringTable;
-
 using System;
 using System.Collections.Generic;
 

@@ -45,7 +45,7 @@ namespace AlneZo
         {
             if (Application.platform == RuntimePlatform.Android)
             {
-                Application.OpenURL(墨.垫 + Application.identifier);
+                Application.OpenURL(StringTable.垫 + Application.identifier);
             }
             else
             {

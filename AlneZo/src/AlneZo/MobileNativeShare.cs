@@ -15,7 +15,7 @@ namespace AlneZo
 
         public static void ShareTexture2D(Texture2D texture, string fileName, string message, string subject)
         {
-            string path = Path.Combine(Application.persistentDataPath, fileName + 墨.喫);
+            string path = Path.Combine(Application.persistentDataPath, fileName + StringTable.喫);
             File.WriteAllBytes(path, texture.EncodeToPNG());
             AndroidNativeShare.ShareImage(path, message, subject);
         }

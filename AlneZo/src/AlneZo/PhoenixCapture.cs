@@ -6,7 +6,7 @@ namespace AlneZo
     public class PhoenixCapture : MonoBehaviour
     {
         public static PhoenixCapture Instance;
-        public static string pngFilename = 墨.囡;
+        public static string pngFilename = StringTable.囡;
 
         // Hold the captured screenshot
         public Texture2D CapturedScreenshot { get; private set; } // Make it public and automatically updated
@@ -79,7 +79,7 @@ namespace AlneZo
             byte[] bytes = CapturedScreenshot.EncodeToPNG();
 
             // Define the filename with the path, in the app's data folder
-            string filename = System.IO.Path.Combine(Application.persistentDataPath, pngFilename + 墨.喫);
+            string filename = System.IO.Path.Combine(Application.persistentDataPath, pngFilename + StringTable.喫);
 
             // Save the bytes to disk
             System.IO.File.WriteAllBytes(filename, bytes);

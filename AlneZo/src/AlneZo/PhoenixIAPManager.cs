@@ -160,7 +160,7 @@ namespace AlneZo
                                     }
                                     else
                                     {
-                                        restoredPurchased = restoredPurchased + 墨.噓 + item.definition.storeSpecificId;
+                                        restoredPurchased = restoredPurchased + StringTable.噓 + item.definition.storeSpecificId;
                                     }
                                 }
                             }

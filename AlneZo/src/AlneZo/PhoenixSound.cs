@@ -38,16 +38,16 @@ namespace AlneZo
 
         public void SetSoundConfig()
         {
-            Background.clip = Resources.Load<AudioClip>(墨.噇);
-            ButtonSound.clip = Resources.Load<AudioClip>(墨.噈);
-            PlayerTapSound.clip = Resources.Load<AudioClip>(墨.噉);
-            PowerUpSound.clip = Resources.Load<AudioClip>(墨.噊);
-            RocketSound.clip = Resources.Load<AudioClip>(墨.噋);
-            GameoverSound.clip = Resources.Load<AudioClip>(墨.噌);
-            CoinSound.clip = Resources.Load<AudioClip>(墨.噍);
-            CoinCollectSound.clip = Resources.Load<AudioClip>(墨.噎);
-            RewardSound.clip = Resources.Load<AudioClip>(墨.噏);
-            VideoCoinSound.clip = Resources.Load<AudioClip>(墨.噐);
+            Background.clip = Resources.Load<AudioClip>(StringTable.噇);
+            ButtonSound.clip = Resources.Load<AudioClip>(StringTable.噈);
+            PlayerTapSound.clip = Resources.Load<AudioClip>(StringTable.噉);
+            PowerUpSound.clip = Resources.Load<AudioClip>(StringTable.噊);
+            RocketSound.clip = Resources.Load<AudioClip>(StringTable.噋);
+            GameoverSound.clip = Resources.Load<AudioClip>(StringTable.噌);
+            CoinSound.clip = Resources.Load<AudioClip>(StringTable.噍);
+            CoinCollectSound.clip = Resources.Load<AudioClip>(StringTable.噎);
+            RewardSound.clip = Resources.Load<AudioClip>(StringTable.噏);
+            VideoCoinSound.clip = Resources.Load<AudioClip>(StringTable.噐);
         }
 
         public void PlaySound(Sound sound, bool autoScaleVolume = true, float maxVolumeScale = 1f)
