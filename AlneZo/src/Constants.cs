@@ -28,7 +28,7 @@ public static class ProjectParam
     public const string False = "False";
     public const string YesThisIsEditor = "YesThisIsEditor";
     public const string Format_DateD = "dd-MM-yyyy";
-    public const string SlashBackSlash = "/";
+    public const string Slash = "/";
     public const string Json = ".json";
 }
 
@@ -38,7 +38,7 @@ public static class Constants
     /// Default unlocked-skin list: ids are stored as "_id_" runs, so the list starts and ends with
     /// "_" and the first skin (id 0) is unlocked from the start.
     /// </summary>
-    public const string DOUBLEQUOTE = "_0_";
+    public const string CHARACTER_DEFAULT_CHARACTERS_LIST_STRING = "_0_";
     public const string CHARACTER_KEY_CHARACTERS_LIST_STRING = "UnlockedCharacters";
     public const string CHARACTER_KEY_LAST_SELECTED_CHARACTER = "LastSelectedCharacter";
     /// <summary>Prefix of the settings switches' animation states, followed by their number.</summary>

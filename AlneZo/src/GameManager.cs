@@ -366,7 +366,7 @@ public class GameManager : Singleton<GameManager> {
 				for (int j = 0 ; j < positionNumber - 1 ; j++) {
 					Vector3 start = player.longTrail.GetPosition (j);
 					Vector3 end = player.longTrail.GetPosition (j + 1);
-					float distance = NearestPointOnFiniteLine (start, end, rocket.transform.position);
+					float distance = DistanceToFiniteLine (start, end, rocket.transform.position);
 					// A missile within 0.05 units of any long trail segment counts as cut by the
 					// trail.
 					if (distance <= 0.05f) {
@@ -568,10 +568,10 @@ public class GameManager : Singleton<GameManager> {
     }
 
     /// <summary>
-    /// Returns the distance from pnt to the nearest point of the segment, not the point itself;
-    /// clamping d keeps it between the ends.
+    /// Returns the distance from pnt to the nearest point of the segment; clamping d keeps that
+    /// point between the ends.
     /// </summary>
-    public static float NearestPointOnFiniteLine(Vector3 start, Vector3 end, Vector3 pnt) {
+    public static float DistanceToFiniteLine(Vector3 start, Vector3 end, Vector3 pnt) {
 	    var line = (end - start);
 	    var len = line.magnitude;
 	    line.Normalize();

@@ -123,8 +123,8 @@ public class MarketingScript : Singleton<MarketingScript>
             // The file name is the bundle ID with dots replaced by underscores, so "com.x.y"
             // becomes "com_x_y" followed by ProjectParam.Json.
             temp = MarketModel.Download_BundleId.Replace('.', '_');
-            string directoryPath = GetAndroidExternalStoragePath() + ProjectParam.SlashBackSlash + MarketModel.Download_FolderName;
-            string MarketDownloadFilePath = GetAndroidExternalStoragePath() + ProjectParam.SlashBackSlash + MarketModel.Download_FolderName + ProjectParam.SlashBackSlash + temp + ProjectParam.Json;
+            string directoryPath = GetAndroidExternalStoragePath() + ProjectParam.Slash + MarketModel.Download_FolderName;
+            string MarketDownloadFilePath = GetAndroidExternalStoragePath() + ProjectParam.Slash + MarketModel.Download_FolderName + ProjectParam.Slash + temp + ProjectParam.Json;
 
             if (Directory.Exists(directoryPath))
             {

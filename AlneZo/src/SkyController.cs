@@ -27,7 +27,7 @@ public class SkyController : MonoBehaviour
     private float bg1Speed = 0.15f;
     private float bg2Speed = 0.3f;
 
-    public string unlockedSkinIds { get { return PlayerPrefs.GetString(Constants.CHARACTER_KEY_CHARACTERS_LIST_STRING, Constants.DOUBLEQUOTE); } set { PlayerPrefs.SetString(Constants.CHARACTER_KEY_CHARACTERS_LIST_STRING, value); } }
+    public string unlockedSkinIds { get { return PlayerPrefs.GetString(Constants.CHARACTER_KEY_CHARACTERS_LIST_STRING, Constants.CHARACTER_DEFAULT_CHARACTERS_LIST_STRING); } set { PlayerPrefs.SetString(Constants.CHARACTER_KEY_CHARACTERS_LIST_STRING, value); } }
     public int lastSelectedSkinID { get { return PlayerPrefs.GetInt(Constants.CHARACTER_KEY_LAST_SELECTED_CHARACTER, 0); } set { PlayerPrefs.SetInt(Constants.CHARACTER_KEY_LAST_SELECTED_CHARACTER, value); } }
 
     // Use this for initialization
