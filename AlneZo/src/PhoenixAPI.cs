@@ -197,13 +197,13 @@ public class PhoenixAPI : Singleton<PhoenixAPI>
             text = Singleton<HttpScript>.Instance.Get(PhoenixAPIModel.getCrossPromoLink());
             if (text != string.Empty)
             {
-                PhoenixAPIModel.RootObjectAPIJsonResponse rootObjectAPIJsonResponse2 = JsonUtility.FromJson<PhoenixAPIModel.RootObjectAPIJsonResponse>(text);
-                if (rootObjectAPIJsonResponse2.status)
+                PhoenixAPIModel.RootObjectAPIJsonResponse crossPromoResponse = JsonUtility.FromJson<PhoenixAPIModel.RootObjectAPIJsonResponse>(text);
+                if (crossPromoResponse.status)
                 {
-                    PhoenixAPIModel.RootObjectAPIJsonResponse.KeyValueDisc[] data2 = rootObjectAPIJsonResponse2.data;
-                    for (int i = 0; i < data2.Length; i++)
+                    PhoenixAPIModel.RootObjectAPIJsonResponse.KeyValueDisc[] crossPromoData = crossPromoResponse.data;
+                    for (int i = 0; i < crossPromoData.Length; i++)
                     {
-                        DatabaseScript.SetDataWithoutKey(data2[i].keyword, data2[i].value, true);
+                        DatabaseScript.SetDataWithoutKey(crossPromoData[i].keyword, crossPromoData[i].value, true);
                     }
                 }
             }
@@ -218,10 +218,10 @@ public class PhoenixAPI : Singleton<PhoenixAPI>
 
     private void SetUpdatedPreviousData()
     {
-        string dataWithoutKey = DatabaseScript.GetDataWithoutKey(StringTable.垶, string.Empty);
-        if (dataWithoutKey != string.Empty)
+        string cachedResponse = DatabaseScript.GetDataWithoutKey(StringTable.垶, string.Empty);
+        if (cachedResponse != string.Empty)
         {
-            PhoenixAPIModel.RootObjectAPIJsonResponse rootObjectAPIJsonResponse = JsonUtility.FromJson<PhoenixAPIModel.RootObjectAPIJsonResponse>(dataWithoutKey);
+            PhoenixAPIModel.RootObjectAPIJsonResponse rootObjectAPIJsonResponse = JsonUtility.FromJson<PhoenixAPIModel.RootObjectAPIJsonResponse>(cachedResponse);
             if (rootObjectAPIJsonResponse.status)
             {
                 PhoenixAPIModel.RootObjectAPIJsonResponse.KeyValueDisc[] data = rootObjectAPIJsonResponse.data;
