@@ -72,9 +72,7 @@ public class PhoenixNotification : Singleton<PhoenixNotification>
 
             DatabaseScript.SetData(PhoenixDatabaseKey.DatabaseKey.KLocalNotiAndroidId, id.ToString());
 
-            double NotificationTimee = Convert.ToDouble("604800" /* 60 * 60 * 24 * 7 */);
-
-            id = NotificationManager.SendWithAppIcon(TimeSpan.FromSeconds(NotificationTimee), PhoenixGameInfoModel.GameName, notificationMessage, new Color(0, 0.6f, 1), NotificationIcon.Bell);
+            id = NotificationManager.SendWithAppIcon(TimeSpan.FromSeconds(60 * 60 * 24 * 7), PhoenixGameInfoModel.GameName, notificationMessage, new Color(0, 0.6f, 1), NotificationIcon.Bell);
             DatabaseScript.SetData(PhoenixDatabaseKey.DatabaseKey.KLocalNotiAndroidWeekId, id.ToString());
         }
     }

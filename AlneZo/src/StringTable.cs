@@ -788,7 +788,7 @@ class StringTable
 
 	internal static string DecodeCached(string encoded, int key)
 	{
-		if ((object)cache == null)
+		if (cache == null)
 		{
 			cache = new Dictionary<int, string>();
 		}
@@ -917,8 +917,7 @@ class StringTable
 			byte[] data = new byte[encoded.Length / 8];
 			int bit = 0;
 			int index = 0;
-			string text = encoded;
-			foreach (char c in text)
+			foreach (char c in encoded)
 			{
 				if (c == '\r' || c == '\n')
 				{
